@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// 3 秒钟后自动销毁
+/// </summary>
+public class TextUI : MonoBehaviour
+{
+    public Text text;
+    public float sec;
+
+    // Use this for initialization
+    void Start () {
+        StartCoroutine(deco());
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    IEnumerator deco()
+    {
+
+        yield return new WaitForSeconds(3);
+        Destroy(this.gameObject);
+
+    }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIPhsicalPower : MonoBehaviour
+{
+    public GameObject Slider;
+    public Text Time;
+    public Text PowerText;
+
+    float SliderValue;
+    // Use this for initialization
+
+    void Awake()
+    {
+
+    }
+    void Start()
+    {
+
+        StartCoroutine(PhysicalPower.TimeRunning());
+
+        //初始化体力条
+        Slider.GetComponent<Slider>().maxValue = SystemTextData.MixPower;
+        Slider.GetComponent<Slider>().value = PhysicalPower.PowerValue;
+        PowerText.text = PhysicalPower.PowerValue.ToString();
+        Time.text = PhysicalPower.GetPowerTimeOnStr();
+
+    }
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+  
+    void OnGUI()
+    {
+       
+        if (PhysicalPower.PowerValue <= SystemTextData.MixPower)
+        {
+            Slider.GetComponent<Slider>().value = PhysicalPower.PowerValue;
+        }
+        else
+        {
+            Slider.GetComponent<Slider>().value = SystemTextData.MixPower;
+        }
+
+        PowerText.text = PhysicalPower.PowerValue.ToString();
+        Time.text = PhysicalPower.GetPowerTimeOnStr();
+
+    }
+}
