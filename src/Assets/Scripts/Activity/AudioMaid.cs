@@ -38,7 +38,7 @@ public class AudioMaid : MonoBehaviour
     /// </summary>
     /// <param name="name">. 音频的名字</param>
     /// <param name="type">. 音频的类型</param>
-    public static AudioSource PlayAudioEX(string name, int type)
+    public static AudioSource PlayAudioEX(string name, int type = 0)
     {
         GameObject AllMaids = Object.Instantiate(Resources.Load(SystemTextData.MaidAddress + "AudioMaid")) as GameObject;
         AudioSource thisAudioSource = AllMaids.transform.GetComponent<AudioSource>();

@@ -1,0 +1,92 @@
+// The player's commands, one a line, as a person plays: buttons, taps, contacts, drags, keys and waits.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Game
+{
+    /// <summary>Starts the game as the Unity player does: the first scene, built and run for a frame.</summary>
+    public static void Boot()
+    {
+        SceneManager.sceneLoaded += Scenes.Build;
+        SceneManager.LoadScene("StarScene");
+        Host.Frame();
+        Host.Frame();
+    }
+}
+
+public static class Commands
+{
+    /// <summary>Runs one command line; false when it could not (unknown command or object).</summary>
+    public static bool Run(string line)
+    {
+        var w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0 || w[0].StartsWith("#")) return true;
+        string arg = w.Length > 1 ? w[1] : null, rest = w.Length > 2 ? w[2] : null;
+        bool ok = true;
+        switch (w[0])
+        {
+            case "scene": SceneManager.LoadScene(arg); break;
+            case "click": ok = Act(arg, go => Click(go, rest)); break;
+            case "type": ok = Act(arg, go => { go.GetComponent<InputField>().text = rest ?? ""; return true; }); break;
+            case "tap": ok = Act(arg, Host.Tap); break;
+            case "hit": ok = Act(arg, a => Act(rest, b => { Host.Hit(a, b); return true; })); break;
+            case "leave": ok = Act(arg, a => Act(rest, b => { Host.Leave(a, b); return true; })); break;
+            case "drag": ok = Act(arg, go => Drag(go, float.Parse(rest, CultureInfo.InvariantCulture))); break;
+            case "key": Host.PressKey(arg); break;
+            case "gui":
+                var label = line.Trim().Substring(4);
+                if (float.TryParse(label, NumberStyles.Float, CultureInfo.InvariantCulture, out float v)) Host.SetGuiSlider(v);
+                else Host.PressGui(label);
+                break;
+            case "wait": Host.Run(float.Parse(arg, CultureInfo.InvariantCulture)); return true;
+            case "show": Console.Write(arg == null ? Host.Show() : Host.Find(arg) is GameObject g ? Host.Show(g) : "? no object " + arg + "\n"); return true;
+            default: Console.WriteLine("? unknown command " + w[0]); return false;
+        }
+        if (ok) Host.Frame();
+        return ok;
+    }
+
+    static bool Act(string path, Func<GameObject, bool> action)
+    {
+        var go = path == null ? null : Host.Find(path);
+        if (go == null || !go.activeInHierarchy) { Console.WriteLine("? no active object " + path); return false; }
+        return action(go);
+    }
+
+    /// <summary>A UI click: METHOD [ARG] on the object's behaviours, if its button or toggle takes clicks.</summary>
+    static bool Click(GameObject go, string call)
+    {
+        var parts = (call ?? "").Split(' ', 2);
+        var sel = go.GetComponent<Selectable>();
+        if (sel != null && (!sel.enabled || !sel.interactable)) { Console.WriteLine("? not clickable " + go.name); return false; }
+        bool found = false;
+        foreach (var b in go.GetComponents<MonoBehaviour>())
+        {
+            var m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .FirstOrDefault(x => x.Name == parts[0] && x.GetParameters().Length == (parts.Length > 1 ? 1 : 0));
+            if (m == null) continue;
+            found = true;
+            object[] args = parts.Length > 1 ? new[] { Convert.ChangeType(parts[1], m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) } : null;
+            if (sel is Toggle t && args?[0] is bool on) t.isOn = on;
+            try { m.Invoke(b, args); }
+            catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
+        }
+        if (!found) Console.WriteLine("? no method " + parts[0] + " on " + go.name);
+        return found;
+    }
+
+    static bool Drag(GameObject go, float position)
+    {
+        var data = new PointerEventData(null);
+        foreach (var h in go.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+        go.GetComponent<ScrollRect>().horizontalNormalizedPosition = position;
+        foreach (var h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
+        return true;
+    }
+}

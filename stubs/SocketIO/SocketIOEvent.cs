@@ -1,0 +1,21 @@
+// Stand-in for UnitySocketIO's SocketIOEvent: an event's name and its data, as handed to handlers.
+namespace SocketIO
+{
+    public class SocketIOEvent
+    {
+        public string name { get; set; }
+
+        public JSONObject data { get; set; }
+
+        public SocketIOEvent(string name, JSONObject data = null)
+        {
+            this.name = name;
+            this.data = data;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("[SocketIOEvent: name={0}, data={1}]", name, data);
+        }
+    }
+}
