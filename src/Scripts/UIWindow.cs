@@ -14,7 +14,7 @@ public class UIWindow : MonoBehaviour {
 	public string ButtonToString;
 	// Use this for initialization
 	void Start () {
-		if (SceneManager.GetActiveScene ().name == "GameLevel") {
+		if (SceneManager.GetActiveScene ().name == "GameLevels") {
 			isInLevel = true; 
 		}
 

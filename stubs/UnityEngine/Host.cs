@@ -22,7 +22,7 @@ namespace UnityEngine
             Logged?.Invoke(line);
         }
 
-        /// <summary>An empty world: no objects, time 0, no scene, assets and PlayerPrefs read anew.</summary>
+        /// <summary>An empty world (the old one destroyed as on quit): no objects, time 0, no scene, assets and PlayerPrefs read anew.</summary>
         public static void Reset()
         {
             World.Clear();

@@ -23,6 +23,7 @@ namespace UnityEngine
 
         internal static void Clear()
         {
+            foreach (var root in Roots().ToList()) DestroyNow(root); // as on quit: every OnDestroy runs
             objects.Clear(); coroutines.Clear(); pending.Clear(); delayed.Clear(); awakeQueue.Clear();
             deferAwake = 0; frame = 0; pendingScene = null;
         }

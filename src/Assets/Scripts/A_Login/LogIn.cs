@@ -75,6 +75,8 @@ public class LogIn : MonoBehaviour
     public void DengLu()
     {
         Debug.Log("ON!");
+        _socketIo.On("logIn", TestLogIN);
+        SocketLogIn();
 
         StartCoroutine(ChanceScene());
     }
