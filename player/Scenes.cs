@@ -170,7 +170,7 @@ public static partial class Scenes
         var number = Obj("UINumber", canvas);
         var digits = number.AddComponent<UINumber>();
         number.AddComponent<NumberUI>();
-        foreach (var f in typeof(UINumber).GetFields())
+        foreach (var f in typeof(UINumber).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly))
             f.SetValue(digits, Add<Image>(f.Name, number).gameObject);
 
         var show = Obj("ShowStar", canvas);
