@@ -92,7 +92,7 @@ public static partial class Scenes
 
         var tong = Obj("TONGYONG", canvas);
         tong.AddComponent<TONGYONG>();
-        Obj("Achieve", tong, "Achieve").AddComponent<Button>();
+        Obj("Achieve", tong, "Achieve").AddComponent<Button>().gameObject.AddComponent<TONGYONG>();
 
         var power = Obj("UIPhsicalPower", canvas).AddComponent<UIPhsicalPower>();
         power.Slider = Add<Slider>("Slider", power.gameObject).gameObject;
@@ -166,6 +166,9 @@ public static partial class Scenes
         var window = UnityEngine.Object.Instantiate(Prefab("Prefabs/UI/UI_Window"), Obj("topUi", canvas).transform);
         window.name = "UI_Window";
         window.SetActive(false);
+        // The buttons the editor wired to GameObject.SetActive: pause (UIPause on/off) and back (the exit window).
+        Obj("Pause", canvas).AddComponent<Button>().gameObject.AddComponent<SetActiveButton>().Target = scr.UIPause;
+        Obj("Back", canvas).AddComponent<Button>().gameObject.AddComponent<SetActiveButton>().Target = window;
 
         var number = Obj("UINumber", canvas);
         var digits = number.AddComponent<UINumber>();
@@ -182,7 +185,7 @@ public static partial class Scenes
         // The level's other pieces: the music player, the legacy placement scripts and the small behaviours.
         var music = Obj("AudioAdministrator");
         var bgm = music.AddComponent<AudioSource>();
-        bgm.clip = Resources.Load<AudioClip>("BGM/fanye");
+        bgm.clip = Resources.Load<AudioClip>("BGM/bgm_1");
         music.AddComponent<AudioAdministrator>().LevelBGM = bgm;
         var ins = Obj("INSOBJ").AddComponent<INSOBJ>();
         ins.SoilObj = Prefab("Prefabs/Soil");
@@ -238,4 +241,11 @@ public static partial class Scenes
         page.BuyButtonImage = page.BuyButton.AddComponent<Image>();
         CanCount(canvas);
     }
+}
+
+/// <summary>A button's onClick as the editor wires it to GameObject.SetActive on another object.</summary>
+public class SetActiveButton : MonoBehaviour
+{
+    public GameObject Target;
+    public void SetActive(bool on) => Target.SetActive(on);
 }

@@ -17,6 +17,7 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Host.Reset();
+        Data.PlayerMsg = null;
         Application.persistentDataPath = dir;
         Host.Logged += Log.Add;
     }

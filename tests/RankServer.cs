@@ -2,6 +2,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 public sealed class RankServer : IDisposable
@@ -11,7 +12,7 @@ public sealed class RankServer : IDisposable
 
     public RankServer()
     {
-        var dir = AppContext.BaseDirectory;
+        var dir = Source(); // this file's folder: the build output may be elsewhere (--artifacts-path)
         while (!File.Exists(Path.Combine(dir, "stubs/rank-server/server.js"))) dir = Path.GetDirectoryName(dir);
         var start = new ProcessStartInfo("node", "server.js")
         {
@@ -24,6 +25,8 @@ public sealed class RankServer : IDisposable
         Url = "http://" + line.Substring(line.LastIndexOf(' ') + 1);
         Environment.SetEnvironmentVariable("RANK_SERVER_URL", Url);
     }
+
+    static string Source([CallerFilePath] string file = null) => Path.GetDirectoryName(file);
 
     public void Dispose()
     {

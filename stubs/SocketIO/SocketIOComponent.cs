@@ -30,7 +30,9 @@ namespace SocketIO
         {
             try
             {
-                client = new SocketIOClient.SocketIO(ServerUri(url));
+                // WebSocket only, as UnitySocketIO: one channel from the start (an emit made while the client
+                // upgrades from HTTP polling was seen to get no answer).
+                client = new SocketIOClient.SocketIO(ServerUri(url), new SocketIOClient.SocketIOOptions { Transport = SocketIOClient.Common.TransportProtocol.WebSocket });
                 client.OnAny((name, ctx) =>
                 {
                     SocketIOEvent e = new SocketIOEvent(name, Data(ctx.RawText));
@@ -73,15 +75,24 @@ namespace SocketIO
                 work();
         }
 
+        // What was emitted still goes out (an emit made just before a scene change): the connection closes once
+        // the pending emits are sent (waiting up to 5 s for the connection), the sends are done and a moment has
+        // passed (a Socket.IO server ignores an event whose disconnect arrives in the same read).
         void OnDestroy()
         {
             SocketIOClient.SocketIO c = client;
-            client = null;
-            lock (sendLock) { connected = false; pending.Clear(); }
             if (c == null)
                 return;
             Task.Run(async () =>
             {
+                for (int i = 0; i < 500; i++)
+                {
+                    lock (sendLock) if (pending.Count == 0) break;
+                    await Task.Delay(10);
+                }
+                Task sent;
+                lock (sendLock) { client = null; connected = false; pending.Clear(); sent = sending; }
+                try { await sent; await Task.Delay(200); } catch (Exception) { }
                 try { await c.DisconnectAsync(); } catch (Exception) { }
                 try { c.Dispose(); } catch (Exception) { }
             });

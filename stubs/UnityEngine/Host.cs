@@ -67,6 +67,14 @@ namespace UnityEngine
         {
             Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
             bool trigger = ca != null && ca.isTrigger || cb != null && cb.isTrigger;
+            // A collision's response, given before its messages as Unity's solver does: a moving body bounces off the other's face (its local x axis).
+            if (begin && !trigger) foreach (var (body, face) in new[] { (a, b), (b, a) })
+                if (body.GetComponent<Rigidbody2D>() is Rigidbody2D rb && face.GetComponent<Rigidbody2D>() == null)
+                {
+                    double r = face.transform.angle * Math.PI / 180;
+                    var n = new Vector2((float)-Math.Sin(r), (float)Math.Cos(r));
+                    rb.velocity -= 2 * (rb.velocity.x * n.x + rb.velocity.y * n.y) * n;
+                }
             foreach (var (self, other, col) in new[] { (a, b, cb), (b, a, ca) })
             {
                 if (self.destroyed || !self.activeInHierarchy) continue;

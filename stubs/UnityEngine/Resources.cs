@@ -92,7 +92,7 @@ namespace UnityEngine
             this.url = url;
             task = url.StartsWith("file://")
                 ? Task.Run(() => File.ReadAllBytes("/" + url.Substring(7).TrimStart('/')))
-                : http.GetByteArrayAsync(url);
+                : Task.Run(() => http.GetByteArrayAsync(url)); // a malformed URL ends in error, as Unity's WWW does, not a throw
         }
         public bool isDone => task.IsCompleted;
         public string error => task.IsCompleted && !task.IsCompletedSuccessfully ? task.Exception?.InnerException?.Message ?? "cancelled" : null;

@@ -136,13 +136,18 @@ namespace UnityEngine
             Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
         static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.destroyed;
 
+        static void StartAll()
+        {
+            foreach (var b in Behaviours()) if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
+        }
+
         internal static void Frame()
         {
             frame++;
             Time.deltaTime = Host.FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.BeginFrame();
-            foreach (var b in Behaviours()) if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
+            StartAll();
             foreach (var rb in Live().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null))
                 rb.transform.position += (Vector3)rb.velocity * Time.deltaTime;
             foreach (var b in Behaviours()) if (Runs(b) && b.started) Call(b, "Update");
@@ -169,6 +174,7 @@ namespace UnityEngine
                 deferAwake++;
                 try { SceneManager.RaiseLoaded(name); }
                 finally { EndDeferAwake(); }
+                StartAll(); // the new scene starts before anything else can reach it, as in Unity's next frame
             }
         }
 
@@ -212,8 +218,8 @@ namespace UnityEngine
         internal static void KeepOnLoad(Object target)
         {
             var t = (target as GameObject)?.transform ?? (target as Component)?.transform;
-            while (t?.parent != null) t = t.parent;
-            if (t != null) t.gameObject.keepOnLoad = true;
+            if (t?.parent != null) Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+            else if (t != null) t.gameObject.keepOnLoad = true;
         }
 
         // ---- instantiate
@@ -266,7 +272,7 @@ namespace UnityEngine
         {
             for (var t = src.GetType(); t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized)
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)))
                         f.SetValue(dst, Remap(f.GetValue(src), map));
             if (src is Behaviour b) ((Behaviour)dst).enabled = b.enabled;
         }

@@ -27,7 +27,7 @@ public class Data
         LoadAchievementData();
         LoadCarData();
         LoadLanguageTextData("CHS");
-        PlayerMsg = new Dictionary<string, string>();
+        if (PlayerMsg == null) PlayerMsg = new Dictionary<string, string>();
     }
     /// <summary>
     /// 加载GameObjData数据
