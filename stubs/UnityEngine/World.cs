@@ -136,9 +136,14 @@ namespace UnityEngine
             Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
         static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.destroyed;
 
+        /// <summary>Start for every behaviour not yet started, those that a Start creates included.</summary>
         static void StartAll()
         {
-            foreach (var b in Behaviours()) if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
+            for (bool more = true; more;)
+            {
+                more = false;
+                foreach (var b in Behaviours()) if (Runs(b) && !b.started) { b.started = more = true; Call(b, "Start"); }
+            }
         }
 
         internal static void Frame()
