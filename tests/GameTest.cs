@@ -37,6 +37,20 @@ public abstract class GameTest : IDisposable
         foreach (var c in commands) Assert.True(Commands.Run(c), c);
     }
 
+    /// <summary>A tourist's way to the level map.</summary>
+    protected void ToMap()
+    {
+        Boot();
+        Do("click LogIn YouKeDengLu", "click Canvas/UI_Window(Clone) YESUI", "wait 0.1");
+    }
+
+    /// <summary>Runs frames until done (the server answers in real time), failing after a few seconds.</summary>
+    protected static void Until(Func<bool> done)
+    {
+        var t = System.Diagnostics.Stopwatch.StartNew();
+        while (!done()) { Assert.True(t.ElapsedMilliseconds < 8000, "timed out"); Host.Frame(); System.Threading.Thread.Sleep(10); }
+    }
+
     protected static GameObject Find(string path) => Host.Find(path) ?? throw new Xunit.Sdk.XunitException("no object " + path);
     protected static string TextOf(string path) => Find(path).GetComponent<Text>().text;
     protected bool Logged(string part) => Log.Any(l => l.Contains(part));

@@ -31,19 +31,10 @@ public class LevelTests : GameTest
     /// <summary>As a tourist: the map, the level card (its ranking from the server), then the level.</summary>
     void ByCard(int n)
     {
-        Boot();
-        Do("click LogIn YouKeDengLu", "click Canvas/UI_Window(Clone) YESUI", "wait 0.1", "click ChooseLevelScene LevelChange " + n);
+        ToMap();
+        Do("click ChooseLevelScene LevelChange " + n);
         Until(() => Logged("_getLevelInfoCallBack"));
         Do("wait 0.02", "click Canvas/ReadyToLevelUI(Clone) LevelChange", "wait 0.2");
-    }
-
-    static void Until(Func<bool> done)
-    {
-        for (var t = DateTime.Now; !done(); Thread.Sleep(5))
-        {
-            Assert.True(DateTime.Now - t < TimeSpan.FromSeconds(10), "timed out");
-            Host.Frame();
-        }
     }
 
     /// <summary>Frames with the contacts physics would give: each piece of these tags the missile comes within 0.25 of, left again once passed.</summary>

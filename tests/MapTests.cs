@@ -9,7 +9,6 @@ using Xunit;
 public class MapTests : GameTest
 {
     static void Save(params (string k, int v)[] prefs) { PlayerPrefs.SetInt("checkSave", 4); foreach (var (k, v) in prefs) PlayerPrefs.SetInt(k, v); }
-    void ToMap() { Boot(); Do("click LogIn YouKeDengLu", "click Canvas/UI_Window(Clone) YESUI", "wait 0.1"); }
     static T C<T>(string path) => Find(path).GetComponent<T>();
     static bool On(string path) => Find(path).activeSelf;
     static bool Gone(string path) => Host.Find(path) == null;

@@ -45,13 +45,6 @@ public class RankTests : GameTest
         base.Dispose();
     }
 
-    /// <summary>Runs frames until done (the server answers in real time), failing after a few seconds.</summary>
-    void Until(Func<bool> done)
-    {
-        var t = Stopwatch.StartNew();
-        while (!done()) { Assert.True(t.ElapsedMilliseconds < 8000, "timed out"); Host.Frame(); Thread.Sleep(10); }
-    }
-
     /// <summary>Other players' scores on a level, sent from another client (with their login when named).</summary>
     void Seed(int level, params (string id, string name, int score)[] players)
     {
@@ -71,8 +64,7 @@ public class RankTests : GameTest
     /// <summary>A tourist's way to the map (a frame to start it), where a test user may be set (ChooseLevelScene.Ontest).</summary>
     void Map(string user = null)
     {
-        Boot();
-        Do("click LogIn YouKeDengLu", "click Canvas/UI_Window(Clone) YESUI", "wait 0.02");
+        ToMap();
         if (user != null) Do("type Canvas/oocj " + user, "click ChooseLevelScene Ontest");
     }
 
