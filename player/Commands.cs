@@ -22,6 +22,9 @@ public static class Game
 
 public static class Commands
 {
+    /// <summary>Whether `wait` takes its seconds in real time, as the Unity player's frames do (the player's run); else frames run back to back.</summary>
+    public static bool RealTime;
+
     /// <summary>Runs one command line; false when it could not (unknown command or object).</summary>
     public static bool Run(string line)
     {
@@ -44,7 +47,7 @@ public static class Commands
                 if (float.TryParse(label, NumberStyles.Float, CultureInfo.InvariantCulture, out float v)) Host.SetGuiSlider(v);
                 else Host.PressGui(label);
                 break;
-            case "wait": Host.Run(float.Parse(arg, CultureInfo.InvariantCulture)); return true;
+            case "wait": Host.Run(float.Parse(arg, CultureInfo.InvariantCulture), RealTime); return true;
             case "show": Console.Write(arg == null ? Host.Show() : Host.Find(arg) is GameObject g ? Host.Show(g) : "? no object " + arg + "\n"); return true;
             default: Console.WriteLine("? unknown command " + w[0]); return false;
         }

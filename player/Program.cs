@@ -2,6 +2,7 @@
 using System;
 using UnityEngine;
 
+Commands.RealTime = true;
 Game.Boot();
 string line;
 while (!Host.QuitRequested && (line = Console.ReadLine()) != null)

@@ -80,6 +80,9 @@ public static partial class Scenes
             var ball = Obj("Level" + (i + 1), list).At(i % 2 == 0 ? 1.5f : 4f, 1 + i * 1.2f);
             ball.AddComponent<Image>();
             ball.AddComponent<Button>();
+            var click = ball.AddComponent<LevelBallButton>();
+            click.Scene = scene;
+            click.Level = i + 1;
             ball.AddComponent<Animator>();
             Label("LevelNum", ball);
             Obj("Lock", ball);
@@ -98,19 +101,6 @@ public static partial class Scenes
         power.Slider = Add<Slider>("Slider", power.gameObject).gameObject;
         power.Time = Label("Time", power.gameObject);
         power.PowerText = Label("PowerText", power.gameObject);
-
-        var choose = Obj("ChooseLevel", canvas).AddComponent<ChooseLevel>();
-        choose.PowerUI = Obj("PowerUI", choose.gameObject);
-        Label("PowerValue", choose.PowerUI);
-        Label("PowerTime", choose.PowerUI);
-        choose.arrLevel = new GameObject[16];
-        for (int i = 0; i < 16; i++)
-        {
-            var b = choose.arrLevel[i] = Obj("Level" + (i + 1), choose.gameObject);
-            b.AddComponent<Animator>();
-            Label("Text", b);
-            foreach (var s in new[] { "Star1", "Star2", "Star3" }) Obj(s, b);
-        }
 
         var tri = Obj("ChooseSceneTriScr", canvas).AddComponent<ChooseSceneTriScr>();
         tri.Missile = Obj("Missile", tri.gameObject);
@@ -166,6 +156,8 @@ public static partial class Scenes
         var window = UnityEngine.Object.Instantiate(Prefab("Prefabs/UI/UI_Window"), Obj("topUi", canvas).transform);
         window.name = "UI_Window";
         window.SetActive(false);
+        window.GetComponent<UIWindow>().TopText.text = Data.LanguageTextData["outLevelTop"];
+        window.GetComponent<UIWindow>().Text.text = Data.LanguageTextData["outLevelDoc"];
         // The buttons the editor wired to GameObject.SetActive: pause (UIPause on/off) and back (the exit window).
         Obj("Pause", canvas).AddComponent<Button>().gameObject.AddComponent<SetActiveButton>().Target = scr.UIPause;
         Obj("Back", canvas).AddComponent<Button>().gameObject.AddComponent<SetActiveButton>().Target = window;
@@ -226,6 +218,7 @@ public static partial class Scenes
             typeof(CarPetParkUI).GetField("CarPet" + code).SetValue(park, CarSlot(code, canvas).gameObject);
         park.gameObject.AddComponent<CarPetValue>();
         CanCount(canvas);
+        Obj("TONGYONG", canvas).AddComponent<TONGYONG>();
         var spin = Obj("SpinAnimation", canvas).AddComponent<SpinAnimation>();
         spin.Player_xiaoji = Add<SkeletonAnimation>("Player_xiaoji", spin.gameObject);
     }
@@ -241,6 +234,14 @@ public static partial class Scenes
         page.BuyButtonImage = page.BuyButton.AddComponent<Image>();
         CanCount(canvas);
     }
+}
+
+/// <summary>A level ball's onClick as the editor wires it: ChooseLevelScene.LevelChange with the ball's level.</summary>
+public class LevelBallButton : MonoBehaviour
+{
+    public ChooseLevelScene Scene;
+    public int Level;
+    public void LevelChange() => Scene.LevelChange(Level);
 }
 
 /// <summary>A button's onClick as the editor wires it to GameObject.SetActive on another object.</summary>

@@ -37,6 +37,9 @@ public abstract class GameTest : IDisposable
         foreach (var c in commands) Assert.True(Commands.Run(c), c);
     }
 
+    /// <summary>A saved game (PlayerPrefs) as the title scene will read it.</summary>
+    protected static void Save(params (string k, int v)[] prefs) { PlayerPrefs.SetInt("checkSave", 4); foreach (var (k, v) in prefs) PlayerPrefs.SetInt(k, v); }
+
     /// <summary>A tourist's way to the level map.</summary>
     protected void ToMap()
     {

@@ -31,8 +31,9 @@ public class LevelTests : GameTest
     /// <summary>As a tourist: the map, the level card (its ranking from the server), then the level.</summary>
     void ByCard(int n)
     {
+        Save(("gameSave", n));
         ToMap();
-        Do("click ChooseLevelScene LevelChange " + n);
+        Do("click Canvas/ListObj/Level" + n + " LevelChange");
         Until(() => Logged("_getLevelInfoCallBack"));
         Do("wait 0.02", "click Canvas/ReadyToLevelUI(Clone) LevelChange", "wait 0.2");
     }
@@ -118,6 +119,10 @@ public class LevelTests : GameTest
                 Assert.Equal(save == n && n != 3, Host.Find("Canvas/Help(Clone)") != null);
                 Assert.Equal(save == n && n <= 2, Roots("fashe(Clone)") == 1);
                 Assert.Equal(save == n && n != 3, !GameLevelScr.isCanFire);
+                if (save != 16) continue;
+                Assert.Equal("1/2", TextOf("Canvas/Help(Clone)/Texto"));
+                Do("click Canvas/Help(Clone)/ScrollRect OnHelp 1");
+                Assert.Equal("2/2", TextOf("Canvas/Help(Clone)/Texto"));
             }
         Assert.Equal(1, PlayerPrefs.GetInt("Help16"));
     }
@@ -183,8 +188,11 @@ public class LevelTests : GameTest
         Host.Tap(fixedPlate);
         Assert.True(Played("cannttouch"));
         Assert.Equal(135, Angle(fixedPlate), 0.1f);
-        Do("tap Player_xiyi(Clone)");
-        for (int i = 1; i <= 6; i++)
+        Assert.Same(self, Find("ConFanTanPine(Clone)[2]/FanTan")); // the second plate of the name
+        Do("tap Player_xiyi(Clone)", "hit Missile(Clone) ConFanTanPine(Clone)[2]/FanTan");
+        Assert.Equal((a + 90) % 360, Angle(self), 0.1f);
+        Host.Leave(Missile, self);
+        for (int i = 2; i <= 6; i++)
         {
             Host.Hit(Missile, self);
             Assert.Equal((a + 90 * i) % 360, Angle(self), 0.1f);

@@ -8,7 +8,7 @@ using Xunit;
 
 public class MapTests : GameTest
 {
-    static void Save(params (string k, int v)[] prefs) { PlayerPrefs.SetInt("checkSave", 4); foreach (var (k, v) in prefs) PlayerPrefs.SetInt(k, v); }
+    static void PowerFullIn(int seconds) { var t = DateTime.Now.AddSeconds(seconds); Save(("PlayerPowerYear", t.Year), ("PlayerPowerMonth", t.Month), ("PlayerPowerDay", t.Day), ("PlayerPowerHour", t.Hour), ("PlayerPowerMinute", t.Minute), ("PlayerPowerSecond", t.Second)); }
     static T C<T>(string path) => Find(path).GetComponent<T>();
     static bool On(string path) => Find(path).activeSelf;
     static bool Gone(string path) => Host.Find(path) == null;
@@ -45,7 +45,9 @@ public class MapTests : GameTest
         Assert.Equal((Color.white, Color.gray), (C<Image>("Canvas/ListObj/Line (9)").color, C<Image>("Canvas/ListObj/Line (10)").color));
         Assert.Equal(-4f, Find("Canvas/ListObj").transform.position.y, 3);
         Assert.True(!On("Canvas/ChooseSceneTriScr/Door10/lock") && On("Canvas/ChooseSceneTriScr/Door11/lock"));
-        Assert.True(On("Canvas/ChooseLevel/Level10") && !On("Canvas/ChooseLevel/Level11") && !On("Canvas/ChooseLevel/Level2/Star2"));
+        Assert.False(Commands.Run("click " + B(11) + " LevelChange"));
+        Do("click " + B(10) + " LevelChange");
+        Assert.Equal("10", TextOf("Canvas/ReadyToLevelUI(Clone)/LevelNumObj"));
         Assert.Equal((1, 1), (Achievement.DengLuCountGlobal, PlayerPrefs.GetInt("AchDengLuCount")));
         Do("scene ChooseLevelScene", "wait 0.1");
         Assert.Equal(1, PlayerPrefs.GetInt("AchDengLuCount"));
@@ -63,40 +65,41 @@ public class MapTests : GameTest
     [Fact]
     public void StaminaIsShownAndSpentAndTheLastLevelOpensTheClearedWindow()
     {
+        PowerFullIn(330);
         ToMap();
-        Assert.Equal(("20", "MAX", 20f), (TextOf("Canvas/UIPhsicalPower/PowerText"), TextOf("Canvas/UIPhsicalPower/Time"), C<Slider>("Canvas/UIPhsicalPower/Slider").value));
-        Assert.Equal(("20", "MAX"), (TextOf("Canvas/ChooseLevel/PowerUI/PowerValue"), TextOf("Canvas/ChooseLevel/PowerUI/PowerTime")));
+        Assert.Equal(("18", 18f), (TextOf("Canvas/UIPhsicalPower/PowerText"), C<Slider>("Canvas/UIPhsicalPower/Slider").value));
+        Assert.Matches(@"^0:[23]\d$", TextOf("Canvas/UIPhsicalPower/Time"));
+        Do("wait 31");
+        Assert.Equal("19", TextOf("Canvas/UIPhsicalPower/PowerText")); // one point a step
         ChooseLevelScene.LevelNumGlobal = 16;
         Do("click Canvas/SecneChance LevelButton 1");
         Assert.Equal(Data.LanguageTextData["clearAllLevelTop"], TextOf("Canvas/UI_Window(Clone)/TopText"));
-        Assert.Equal((16, 20), (ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
+        Assert.Equal((16, 19), (ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
         Do("click Canvas/UI_Window(Clone) YESUI");
         ChooseLevelScene.LevelNumGlobal = 14;
         Do("click Canvas/SecneChance LevelButton 1");
         Assert.True(On("Canvas/TimePhysicalPower(Clone)"));
-        Assert.Equal((15, 19), (ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
+        Assert.Equal((15, 18), (ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
         Do("wait 1.3");
         Assert.Equal("ChooseLevelScene", Scene);
         Do("wait 0.2");
         Assert.Equal("GameLevels", Scene);
         Do("scene ChooseLevelScene", "wait 0.1");
-        Assert.Equal("19", TextOf("Canvas/UIPhsicalPower/PowerText"));
-        Assert.Matches(@"^[45]:\d\d$", TextOf("Canvas/ChooseLevel/PowerUI/PowerTime"));
-        Do("click Canvas/ChooseLevel LevelChange 3", "wait 0.1");
-        Assert.Equal(("GameLevels", 3, 18), (Scene, ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
+        Assert.Equal("18", TextOf("Canvas/UIPhsicalPower/PowerText"));
+        Do("click Canvas/ListObj/Level1 LevelChange", "click Canvas/ReadyToLevelUI(Clone) LevelChange", "wait 0.1");
+        Assert.Equal(("GameLevels", 1, 17), (Scene, ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
         Clean();
     }
 
     [Fact]
     public void WithoutPowerNoLevelStartsAndTheNoPowerWindowOpens()
     {
-        var t = DateTime.Now.AddSeconds(95 * 60 + 150);
-        Save(("PlayerPowerYear", t.Year), ("PlayerPowerMonth", t.Month), ("PlayerPowerDay", t.Day), ("PlayerPowerHour", t.Hour), ("PlayerPowerMinute", t.Minute), ("PlayerPowerSecond", t.Second));
+        PowerFullIn(95 * 60 + 150);
         ToMap();
-        Assert.Equal(("0", "0", 0f), (TextOf("Canvas/UIPhsicalPower/PowerText"), TextOf("Canvas/ChooseLevel/PowerUI/PowerValue"), C<Slider>("Canvas/UIPhsicalPower/Slider").value));
+        Assert.Equal(("0", 0f), (TextOf("Canvas/UIPhsicalPower/PowerText"), C<Slider>("Canvas/UIPhsicalPower/Slider").value));
         Assert.Matches(@"^2:[23]\d$", TextOf("Canvas/UIPhsicalPower/Time"));
-        Do("click Canvas/ChooseLevel LevelChange 1", "click Canvas/SecneChance LevelButton 1", "wait 2");
-        Assert.True(Logged("No Power!") && Scene == "ChooseLevelScene");
+        Do("click Canvas/SecneChance LevelButton 1", "wait 2");
+        Assert.Equal("ChooseLevelScene", Scene);
         Assert.Equal(Data.LanguageTextData["powerOutTop"], TextOf("Canvas/UI_Window(Clone)/TopText"));
         Clean();
     }
@@ -149,11 +152,10 @@ public class MapTests : GameTest
         Assert.Equal(300f, bg.sizeDelta.y);
         Do("click Canvas/OptionUI OnButton");
         Assert.Equal(104f, bg.sizeDelta.y, 1);
-        Do("click Canvas/langUI OnEN");
-        Assert.Equal(2, StarSceneScr.CarCodeGlobal);
-        Do("click Canvas/langUI OnButter", "click Canvas/UI_Window(Clone) NOUi", "click Canvas/langUI OnWindow");
-        Assert.Equal(1, StarSceneScr.CarCodeGlobal);
-        Assert.Equal(Data.LanguageTextData["outLevelTop"], TextOf("Canvas/UI_Window(Clone)/TopText"));
+        Do("click Canvas/UI_Window(Clone) NOUi", "click Canvas/langUI OnEN", "click Canvas/langUI OnWindow");
+        Assert.Equal(("Leave level", 1), (TextOf("Canvas/UI_Window(Clone)/TopText"), StarSceneScr.CarCodeGlobal));
+        Do("click Canvas/UI_Window(Clone) NOUi", "click Canvas/langUI OnButter", "click Canvas/langUI OnWindow");
+        Assert.Equal(("退出关卡", 1), (TextOf("Canvas/UI_Window(Clone)/TopText"), StarSceneScr.CarCodeGlobal));
         Clean();
     }
 
@@ -206,15 +208,16 @@ public class MapTests : GameTest
     public void HelpScreenPagesSnapsAndClosingAllowsFire()
     {
         ToMap();
-        Do("click Canvas/ChooseLevel LevelChange 1", "wait 0.2");
+        Do("click Canvas/ListObj/Level1 LevelChange", "click Canvas/ReadyToLevelUI(Clone) LevelChange", "wait 0.2");
         Assert.Equal(("1/4", "反弹板可以改变导弹方向"), (TextOf("Canvas/Help(Clone)/Texto"), TextOf("Canvas/Help(Clone)/ScrollRect/ScrollObj/HelpImage (1)/Text")));
         Assert.False(GameLevelScr.isCanFire);
         var scroll = C<ScrollRect>("Canvas/Help(Clone)/ScrollRect");
-        Do("drag Canvas/Help(Clone)/ScrollRect 0.45", "wait 1");
-        Assert.Equal(1 / 3f, scroll.horizontalNormalizedPosition, 2);
-        Do("click Canvas/Help(Clone)/ScrollRect OnHelp 1");
+        Do("drag Canvas/Help(Clone)/ScrollRect 0.6", "wait 1");
+        Assert.Equal(2 / 3f, scroll.horizontalNormalizedPosition, 2);
         Assert.Equal("3/4", TextOf("Canvas/Help(Clone)/Texto"));
-        Do("click Canvas/Help(Clone)/ScrollRect OnHelp -1", "click Canvas/Help(Clone)/ScrollRect OnHelp -1", "click Canvas/Help(Clone)/ScrollRect OnHelp -1");
+        Do("click Canvas/Help(Clone)/ScrollRect OnHelp 1");
+        Assert.Equal("4/4", TextOf("Canvas/Help(Clone)/Texto"));
+        for (int i = 0; i < 4; i++) Do("click Canvas/Help(Clone)/ScrollRect OnHelp -1");
         Assert.Equal("1/4", TextOf("Canvas/Help(Clone)/Texto"));
         Do("click Canvas/Help(Clone)/ScrollRect OnHelp 3", "wait 1");
         Assert.Equal(1f, scroll.horizontalNormalizedPosition, 2);

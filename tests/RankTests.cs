@@ -64,13 +64,14 @@ public class RankTests : GameTest
     /// <summary>A tourist's way to the map (a frame to start it), where a test user may be set (ChooseLevelScene.Ontest).</summary>
     void Map(string user = null)
     {
+        Save(("gameSave", 16));
         ToMap();
         if (user != null) Do("type Canvas/oocj " + user, "click ChooseLevelScene Ontest");
     }
 
     ReadyToLevelUI Card(int level)
     {
-        Do("click ChooseLevelScene LevelChange " + level);
+        Do("click Canvas/ListObj/Level" + level + " LevelChange");
         return Find("Canvas/ReadyToLevelUI(Clone)").GetComponent<ReadyToLevelUI>();
     }
 
@@ -97,7 +98,7 @@ public class RankTests : GameTest
     {
         string p = Guid.NewGuid().ToString("N");
         Seed(3, (p + "a", "Ann", 9000001), (p + "b", "Bob", 9000003), (p + "c", "Cid", 9000002), (p + "d", "Dan", 9000000));
-        foreach (var (k, v) in new[] { ("checkSave", 4), ("gameSave", 4), ("LevelStar3", 2), ("ScoreArr3", 450) }) PlayerPrefs.SetInt(k, v);
+        Save(("LevelStar3", 2), ("ScoreArr3", 450));
         Map();
         var card = Card(3);
         Assert.Equal("3 450 数据载入中", string.Join(" ", card.LevelNumObj.text, card.LevelScore.text, card.text.text));

@@ -19,13 +19,13 @@ public class langUI : MonoBehaviour {
 
 	public void OnButter()
 	{
-		StarSceneScr.CarCodeGlobal = 1;
+		Data.LoadLanguageTextData ("CHS");
 		Debug.Log("CHS on");
 	}
 
 	public void OnEN()
 	{
-		StarSceneScr.CarCodeGlobal = 2;
+		Data.LoadLanguageTextData ("EN");
 		Debug.Log("EN on");
 	}
 

@@ -29,6 +29,7 @@ namespace UnityEngine
             Time.time = Time.deltaTime = 0;
             Time.timeScale = 1;
             Input.Clear();
+            GUI.labels.Clear();
             Resources.cache.Clear();
             PlayerPrefs.prefs = null;
             SceneManager.Clear();
@@ -38,9 +39,15 @@ namespace UnityEngine
         }
 
         public static void Frame() => World.Frame();
-        public static void Run(float seconds)
+        /// <summary>Frames for that many seconds; in real time, each frame waits for its moment (FrameTime apart).</summary>
+        public static void Run(float seconds, bool realTime = false)
         {
-            for (int i = 0, n = (int)Math.Ceiling(seconds / FrameTime - 1e-4); i < n && !QuitRequested; i++) World.Frame();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 0, n = (int)Math.Ceiling(seconds / FrameTime - 1e-4); i < n && !QuitRequested; i++)
+            {
+                World.Frame();
+                if (realTime) System.Threading.Thread.Sleep(Math.Max(0, (int)((i + 1) * FrameTime * 1000 - clock.ElapsedMilliseconds)));
+            }
         }
 
         /// <summary>The key (a KeyCode name or Input's key string) reads as pressed in the next frame.</summary>
@@ -92,11 +99,14 @@ namespace UnityEngine
         }
 
         public static IEnumerable<GameObject> Roots => World.Roots();
-        /// <summary>An object by its path from a root object, e.g. "Canvas/UI_Window(Clone)/YES"; active or not.</summary>
+        /// <summary>An object by its path from a root object, e.g. "Canvas/UI_Window(Clone)/YES"; active or not.
+        /// A root name ending in [N] takes the Nth root of that name (from 1, in show's order).</summary>
         public static GameObject Find(string path)
         {
             var parts = path.Split('/', 2);
-            var roots = World.Roots().Where(r => r.name == parts[0]).OrderBy(r => r.activeSelf ? 0 : 1);
+            var nth = System.Text.RegularExpressions.Regex.Match(parts[0], @"^(.*)\[(\d+)\]$");
+            var roots = World.Roots().Where(r => r.name == (nth.Success ? nth.Groups[1].Value : parts[0]));
+            roots = nth.Success ? roots.Skip(int.Parse(nth.Groups[2].Value) - 1).Take(1) : roots.OrderBy(r => r.activeSelf ? 0 : 1);
             foreach (var root in roots)
             {
                 var t = parts.Length == 1 ? root.transform : root.transform.FindChild(parts[1]);
@@ -105,11 +115,12 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>The hierarchy under the object (all roots when null): names, [off] flags, tags and texts.</summary>
+        /// <summary>The hierarchy under the object (all roots when null, then the last frame's GUI labels): names, [off] flags, tags and texts.</summary>
         public static string Show(GameObject go = null)
         {
             var sb = new StringBuilder();
             foreach (var root in go == null ? World.Roots() : new[] { go }) Show(root, 0, sb);
+            if (go == null) foreach (var label in GUI.labels) sb.Append("GUI \"").Append(label).AppendLine("\"");
             return sb.ToString();
         }
         static void Show(GameObject go, int depth, StringBuilder sb)

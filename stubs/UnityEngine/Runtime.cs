@@ -46,7 +46,9 @@ namespace UnityEngine
         public static bool Button(Rect position, string text) => Input.Down("gui:" + text);
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
             => Input.slider is float v ? Mathf.Clamp(v, Math.Min(leftValue, rightValue), Math.Max(leftValue, rightValue)) : value;
-        public static void Label(Rect position, string text) { }
+        /// <summary>The labels drawn in the last frame's OnGUI (the host's show prints them).</summary>
+        internal static readonly List<string> labels = new List<string>();
+        public static void Label(Rect position, string text) => labels.Add(text);
     }
 
     public static class Application

@@ -157,6 +157,7 @@ namespace UnityEngine
                 rb.transform.position += (Vector3)rb.velocity * Time.deltaTime;
             foreach (var b in Behaviours()) if (Runs(b) && b.started) Call(b, "Update");
             StepCoroutines();
+            GUI.labels.Clear();
             foreach (var b in Behaviours()) if (Runs(b) && b.started) Call(b, "OnGUI");
             EndOfFrame();
         }

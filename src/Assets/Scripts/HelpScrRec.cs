@@ -137,6 +137,7 @@ public class HelpScrRec : MonoBehaviour,IBeginDragHandler,IEndDragHandler
 			}
 			_targetPositon = _arrIndexFloats[index];
 		}
+		TextoText.text = (index + 1) + "/" + ImageCount;
 		isDraging = false;
 	}
 

@@ -309,7 +309,7 @@ public class GameLevelScr : MonoBehaviour
             isCanFire = false;
             StarSceneScr.HelpGlobal[15] = 1;
             PlayerPrefs.SetInt("Help16", 1);
-            UIMaid.Help(1, "15-1", "15-2",   string.Empty, string.Empty, "活动型的反弹板被击中后会自行转向", "几种不同类型的活动型反弹板",string.Empty , string.Empty);
+            UIMaid.Help(2, "15-1", "15-2",   string.Empty, string.Empty, "活动型的反弹板被击中后会自行转向", "几种不同类型的活动型反弹板",string.Empty , string.Empty);
         }
     }
 
