@@ -156,8 +156,9 @@ public static partial class Scenes
         var window = UnityEngine.Object.Instantiate(Prefab("Prefabs/UI/UI_Window"), Obj("topUi", canvas).transform);
         window.name = "UI_Window";
         window.SetActive(false);
-        window.GetComponent<UIWindow>().TopText.text = Data.LanguageTextData["outLevelTop"];
-        window.GetComponent<UIWindow>().Text.text = Data.LanguageTextData["outLevelDoc"];
+        var exit = window.GetComponent<UIWindow>();
+        exit.TopText.text = Data.LanguageTextData["outLevelTop"];
+        exit.Text.text = Data.LanguageTextData["outLevelDoc"];
         // The buttons the editor wired to GameObject.SetActive: pause (UIPause on/off) and back (the exit window).
         Obj("Pause", canvas).AddComponent<Button>().gameObject.AddComponent<SetActiveButton>().Target = scr.UIPause;
         Obj("Back", canvas).AddComponent<Button>().gameObject.AddComponent<SetActiveButton>().Target = window;

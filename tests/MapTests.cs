@@ -65,29 +65,26 @@ public class MapTests : GameTest
     [Fact]
     public void StaminaIsShownAndSpentAndTheLastLevelOpensTheClearedWindow()
     {
-        PowerFullIn(330);
         ToMap();
-        Assert.Equal(("18", 18f), (TextOf("Canvas/UIPhsicalPower/PowerText"), C<Slider>("Canvas/UIPhsicalPower/Slider").value));
-        Assert.Matches(@"^0:[23]\d$", TextOf("Canvas/UIPhsicalPower/Time"));
-        Do("wait 31");
-        Assert.Equal("19", TextOf("Canvas/UIPhsicalPower/PowerText")); // one point a step
+        Assert.Equal(("20", "MAX", 20f), (TextOf("Canvas/UIPhsicalPower/PowerText"), TextOf("Canvas/UIPhsicalPower/Time"), C<Slider>("Canvas/UIPhsicalPower/Slider").value));
         ChooseLevelScene.LevelNumGlobal = 16;
         Do("click Canvas/SecneChance LevelButton 1");
         Assert.Equal(Data.LanguageTextData["clearAllLevelTop"], TextOf("Canvas/UI_Window(Clone)/TopText"));
-        Assert.Equal((16, 19), (ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
+        Assert.Equal((16, 20), (ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
         Do("click Canvas/UI_Window(Clone) YESUI");
         ChooseLevelScene.LevelNumGlobal = 14;
         Do("click Canvas/SecneChance LevelButton 1");
         Assert.True(On("Canvas/TimePhysicalPower(Clone)"));
-        Assert.Equal((15, 18), (ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
+        Assert.Equal((15, 19), (ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
         Do("wait 1.3");
         Assert.Equal("ChooseLevelScene", Scene);
         Do("wait 0.2");
         Assert.Equal("GameLevels", Scene);
         Do("scene ChooseLevelScene", "wait 0.1");
-        Assert.Equal("18", TextOf("Canvas/UIPhsicalPower/PowerText"));
+        Assert.Equal("19", TextOf("Canvas/UIPhsicalPower/PowerText"));
+        Assert.Matches(@"^[45]:\d\d$", TextOf("Canvas/UIPhsicalPower/Time"));
         Do("click Canvas/ListObj/Level1 LevelChange", "click Canvas/ReadyToLevelUI(Clone) LevelChange", "wait 0.1");
-        Assert.Equal(("GameLevels", 1, 17), (Scene, ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
+        Assert.Equal(("GameLevels", 1, 18), (Scene, ChooseLevelScene.LevelNumGlobal, PhysicalPower.PowerValue));
         Clean();
     }
 
@@ -101,6 +98,8 @@ public class MapTests : GameTest
         Do("click Canvas/SecneChance LevelButton 1", "wait 2");
         Assert.Equal("ChooseLevelScene", Scene);
         Assert.Equal(Data.LanguageTextData["powerOutTop"], TextOf("Canvas/UI_Window(Clone)/TopText"));
+        Do("wait 149");
+        Assert.Equal("1", TextOf("Canvas/UIPhsicalPower/PowerText")); // one point a recovery step
         Clean();
     }
 
