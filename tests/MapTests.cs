@@ -8,7 +8,6 @@ using Xunit;
 
 public class MapTests : GameTest
 {
-    static void PowerFullIn(int seconds) { var t = DateTime.Now.AddSeconds(seconds); Save(("PlayerPowerYear", t.Year), ("PlayerPowerMonth", t.Month), ("PlayerPowerDay", t.Day), ("PlayerPowerHour", t.Hour), ("PlayerPowerMinute", t.Minute), ("PlayerPowerSecond", t.Second)); }
     static T C<T>(string path) => Find(path).GetComponent<T>();
     static bool On(string path) => Find(path).activeSelf;
     static bool Gone(string path) => Host.Find(path) == null;
@@ -91,7 +90,8 @@ public class MapTests : GameTest
     [Fact]
     public void WithoutPowerNoLevelStartsAndTheNoPowerWindowOpens()
     {
-        PowerFullIn(95 * 60 + 150);
+        var t = DateTime.Now.AddSeconds(95 * 60 + 150);
+        Save(("PlayerPowerYear", t.Year), ("PlayerPowerMonth", t.Month), ("PlayerPowerDay", t.Day), ("PlayerPowerHour", t.Hour), ("PlayerPowerMinute", t.Minute), ("PlayerPowerSecond", t.Second));
         ToMap();
         Assert.Equal(("0", 0f), (TextOf("Canvas/UIPhsicalPower/PowerText"), C<Slider>("Canvas/UIPhsicalPower/Slider").value));
         Assert.Matches(@"^2:[23]\d$", TextOf("Canvas/UIPhsicalPower/Time"));
