@@ -36,23 +36,34 @@ public static class Commands
         {
             case "scene": SceneManager.LoadScene(arg); break;
             case "click": ok = Act(arg, go => Click(go, rest)); break;
-            case "type": ok = Act(arg, go => { go.GetComponent<InputField>().text = rest ?? ""; return true; }); break;
+            case "type": ok = Act(arg, go => Type(go, rest)); break;
             case "tap": ok = Act(arg, Host.Tap); break;
             case "hit": ok = Act(arg, a => Act(rest, b => { Host.Hit(a, b); return true; })); break;
             case "leave": ok = Act(arg, a => Act(rest, b => { Host.Leave(a, b); return true; })); break;
-            case "drag": ok = Act(arg, go => Drag(go, float.Parse(rest, CultureInfo.InvariantCulture))); break;
-            case "key": Host.PressKey(arg); break;
+            case "drag": ok = Number(rest, out float to) && Act(arg, go => Drag(go, to)); break;
+            case "key": if (arg == null) return Missing("key"); Host.PressKey(arg); break;
             case "gui":
+                if (arg == null) return Missing("label");
                 var label = line.Trim().Substring(4);
                 if (float.TryParse(label, NumberStyles.Float, CultureInfo.InvariantCulture, out float v)) Host.SetGuiSlider(v);
                 else Host.PressGui(label);
                 break;
-            case "wait": Host.Run(float.Parse(arg, CultureInfo.InvariantCulture), RealTime); return true;
+            case "wait": if (!Number(arg, out float seconds)) return false; Host.Run(seconds, RealTime); return true;
             case "show": Console.Write(arg == null ? Host.Show() : Host.Find(arg) is GameObject g ? Host.Show(g) : "? no object " + arg + "\n"); return true;
             default: Console.WriteLine("? unknown command " + w[0]); return false;
         }
         if (ok) Host.Frame();
         return ok;
+    }
+
+    static bool Missing(string what) { Console.WriteLine("? no " + what + " given"); return false; }
+
+    /// <summary>A command's number; false, with a message, when it is missing or not a number.</summary>
+    static bool Number(string s, out float value)
+    {
+        if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value)) return true;
+        Console.WriteLine(s == null ? "? no number given" : "? not a number " + s);
+        return false;
     }
 
     static bool Act(string path, Func<GameObject, bool> action)
@@ -75,7 +86,9 @@ public static class Commands
                 .FirstOrDefault(x => x.Name == parts[0] && x.GetParameters().Length == (parts.Length > 1 ? 1 : 0));
             if (m == null) continue;
             found = true;
-            object[] args = parts.Length > 1 ? new[] { Convert.ChangeType(parts[1], m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) } : null;
+            object[] args;
+            try { args = parts.Length > 1 ? new[] { Convert.ChangeType(parts[1], m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) } : null; }
+            catch (Exception e) when (e is FormatException || e is OverflowException) { Console.WriteLine("? " + parts[1] + " is not a " + m.GetParameters()[0].ParameterType.Name); return false; }
             if (sel is Toggle t && args?[0] is bool on) t.isOn = on;
             try { m.Invoke(b, args); }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
@@ -84,11 +97,21 @@ public static class Commands
         return found;
     }
 
+    static bool Type(GameObject go, string text)
+    {
+        var field = go.GetComponent<InputField>();
+        if (field == null) { Console.WriteLine("? no input field on " + go.name); return false; }
+        field.text = text ?? "";
+        return true;
+    }
+
     static bool Drag(GameObject go, float position)
     {
+        var scroll = go.GetComponent<ScrollRect>();
+        if (scroll == null) { Console.WriteLine("? no scroll view on " + go.name); return false; }
         var data = new PointerEventData(null);
         foreach (var h in go.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
-        go.GetComponent<ScrollRect>().horizontalNormalizedPosition = position;
+        scroll.horizontalNormalizedPosition = position;
         foreach (var h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
         return true;
     }

@@ -95,7 +95,6 @@ public class PreMissile : MonoBehaviour
 	void OnDestroy ()
 	{
 		Debug.Log ("爆炸啦！");
-		Instantiate(MissileBomb,transform.position,transform.rotation);
 	}
 
 	//火炬飞行
@@ -137,8 +136,7 @@ public class PreMissile : MonoBehaviour
 				StarSDK.lost(ChooseLevelScene.LevelNumGlobal.ToString ());
 				isBoo = false;
 
-				GameObject StarOut = GameObject.FindWithTag("StarOut");
-				if(StarOut != null)
+				foreach (GameObject StarOut in GameObject.FindGameObjectsWithTag("StarOut"))
 				{
 					Destroy(StarOut);
 				}
@@ -155,7 +153,6 @@ public class PreMissile : MonoBehaviour
 			Rigbody2DMissile.velocity = new Vector2(0f, 0f);
 			isFlying = false;
 		
-			Instantiate(MissileBomb,transform.position,transform.rotation);
 
 			//释放机会后吃到的星星和金币清空
 			if (GameLevelScr.MissileNum>0) {
@@ -179,14 +176,12 @@ public class PreMissile : MonoBehaviour
 				}
 
 			
-					GameObject StarOut = GameObject.FindWithTag("StarOut");
-					if(StarOut != null)
+					foreach (GameObject StarOut in GameObject.FindGameObjectsWithTag("StarOut"))
 					{
 						Destroy(StarOut);
 					}
 
-				GameObject GoldOut = GameObject.FindWithTag("GoldOut");
-				if(GoldOut != null)
+				foreach (GameObject GoldOut in GameObject.FindGameObjectsWithTag("GoldOut"))
 				{
 					Destroy(GoldOut);
 				}
@@ -203,6 +198,7 @@ public class PreMissile : MonoBehaviour
 				GameLevelScr.rebondCount = 0;
 			}
 		}
+		Instantiate(MissileBomb,transform.position,transform.rotation);
 		Destroy (gameObject);
 	}
 
@@ -482,10 +478,9 @@ public class PreMissile : MonoBehaviour
 	}
 	IEnumerator StarMoveLine(GameObject obj, GameObject target, float speed)
 	{
-		speed *= Time.deltaTime; 
 		while(obj.transform.position != target.transform.position )
 		{
-			obj.transform.position = Vector3.MoveTowards(obj.transform.position, target.transform.position, speed);
+			obj.transform.position = Vector3.MoveTowards(obj.transform.position, target.transform.position, speed * Time.deltaTime);
 			yield return 0;
 		}
 		Destroy(obj); 

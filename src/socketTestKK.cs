@@ -56,6 +56,7 @@ public class socketTestKK : MonoBehaviour
 	public static void _logInCallBack(SocketIOEvent e){
 		Debug.Log("KKtest||"+e);
 		isCallBack_getRank = true;
+		socket.Off("_logIn",_logInCallBack);
 	}
 
 	public static IEnumerator _getLevelInfo(int level ,string unionId)

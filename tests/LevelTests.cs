@@ -141,7 +141,7 @@ public class LevelTests : GameTest
         Assert.Equal((2, 100, golds - 1), (GameLevelScr.starNumGlobal, GameLevelScr.Score, Tagged("Gold").Length));
         Do("wait 0.6");
         Assert.Null(Missile);
-        Assert.Equal(2, Roots("MissileBomb(Clone)"));
+        Assert.Equal(1, Roots("MissileBomb(Clone)"));
         Assert.Equal("×2", TextOf("Canvas/MissileShenyu"));
         Assert.Equal((0, 0), (GameLevelScr.Score, GameLevelScr.starNumGlobal));
         Assert.Equal(golds, Tagged("Gold").Length);

@@ -100,6 +100,20 @@ public class MapTests : GameTest
         Assert.Equal(Data.LanguageTextData["powerOutTop"], TextOf("Canvas/UI_Window(Clone)/TopText"));
         Do("wait 149");
         Assert.Equal("1", TextOf("Canvas/UIPhsicalPower/PowerText")); // one point a recovery step
+        ChooseLevelScene.LevelNumGlobal = 1;
+        Do("click Canvas/UI_Window(Clone) YESUI", "click Canvas/SecneChance LevelButton 1", "wait 1.6");
+        Assert.Equal(("GameLevels", 2), (Scene, ChooseLevelScene.LevelNumGlobal));
+        Clean();
+    }
+
+    [Fact]
+    public void PlayerRefusesACommandMissingItsArgumentOrMeantForAnotherObjectAndGoesOn()
+    {
+        ToMap();
+        foreach (var c in new[] { "gui", "wait", "wait soon", "key", "drag Canvas/UIChooseScene", "drag Canvas 0.5", "type Canvas x", "click Canvas/SecneChance LevelButton one" })
+            Assert.False(Commands.Run(c), c);
+        Do("gui 0.3", "wait 0.1");
+        Assert.Equal("ChooseLevelScene", Scene);
         Clean();
     }
 

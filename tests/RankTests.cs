@@ -20,6 +20,7 @@ public class RankTests : GameTest
     readonly HttpListener web = new HttpListener();
     readonly string site;
     int hits;
+    bool down; // the avatar site answers 404
 
     public RankTests(RankServer server)
     {
@@ -33,7 +34,7 @@ public class RankTests : GameTest
         Task.Run(async () =>
         {
             while (web.IsListening)
-                try { var c = await web.GetContextAsync(); Interlocked.Increment(ref hits); c.Response.OutputStream.Write(Png); c.Response.Close(); }
+                try { var c = await web.GetContextAsync(); Interlocked.Increment(ref hits); if (down) c.Response.StatusCode = 404; else c.Response.OutputStream.Write(Png); c.Response.Close(); }
                 catch (Exception) { }
         });
     }
@@ -100,9 +101,12 @@ public class RankTests : GameTest
         Seed(3, (p + "a", "Ann", 9000001), (p + "b", "Bob", 9000003), (p + "c", "Cid", 9000002), (p + "d", "Dan", 9000000));
         Save(("LevelStar3", 2), ("ScoreArr3", 450));
         Map();
+        var socket = Find("SocketIO").GetComponent<SocketIO.SocketIOComponent>();
+        socket.enabled = false; // the server's answer waits (no Update) until the card's first state is read
         var card = Card(3);
         Assert.Equal("3 450 数据载入中", string.Join(" ", card.LevelNumObj.text, card.LevelScore.text, card.text.text));
         Assert.Equal(new[] { true, true, false, false }, new[] { card.Star1.activeSelf, card.Star2.activeSelf, card.Star3.activeSelf, card.First.activeSelf });
+        socket.enabled = true;
         Until(() => card.First.activeSelf);
         Assert.Equal("Bob 9000003 Cid 9000002 Ann 9000001", Top(card));
         Assert.False(card.text.gameObject.activeSelf);
@@ -137,5 +141,29 @@ public class RankTests : GameTest
         Assert.Equal(3, Find("Canvas/Win(Clone)/First/touxiang").GetComponent<Image>().sprite.texture.width);
         Assert.Equal(1, hits);
         Assert.True(Logged("getting local image:file:///" + Application.persistentDataPath + "/" + url.GetHashCode()));
+    }
+
+    [Fact]
+    public void AFailedAvatarDownloadIsNotKeptAndIsTriedAgain()
+    {
+        string id = Guid.NewGuid().ToString("N"), url = site + id + ".png", cache = Application.persistentDataPath + "/" + url.GetHashCode();
+        down = true;
+        Map(url);
+        Do("scene ChooseLevelScene");
+        Until(() => Find("Canvas/PlayerHead").GetComponent<Image>().sprite?.texture != null);
+        Assert.False(File.Exists(cache));
+
+        Seed(14, (id, "Eve", 9000000));
+        var card = Card(14);
+        Until(() => card.Firsttouxiang.sprite?.texture != null);
+        Do("click Canvas/ReadyToLevelUI(Clone) LevelChange", "wait 0.1", "tap Player_xiyi(Clone)", "hit Missile(Clone) BOSS(Clone)");
+        Until(() => Host.Find("Canvas/Win(Clone)/First/touxiang")?.GetComponent<Image>().sprite?.texture != null);
+        Assert.False(File.Exists(cache));
+
+        down = false;
+        Do("scene ChooseLevelScene");
+        Until(() => Find("Canvas/PlayerHead").GetComponent<Image>().sprite?.texture != null);
+        Assert.Equal(3, Find("Canvas/PlayerHead").GetComponent<Image>().sprite.texture.width);
+        Assert.True(File.Exists(cache));
     }
 }

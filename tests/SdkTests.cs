@@ -145,14 +145,19 @@ public class SdkTests : GameTest
         Find("Main Camera").GetComponent<Camera>().orthographicSize = 1;
         Find("Main Camera").AddComponent<GameCamera>();
         Host.Frame();
-        Assert.Equal(2.81f / (2 * 1080f / 1920f), Find("Main Camera").GetComponent<Camera>().orthographicSize, 4);
+        Assert.Equal(5f / (2 * 1080f / 1920f), Find("Main Camera").GetComponent<Camera>().orthographicSize, 4);
         Assert.Equal(35f, Turned(Find("Light"), 1), 1);
         Assert.Equal(-60f, Turned(Find("InDoor(Clone)"), 0.5f), 1);
         Do("key a");
         Assert.True(Logged("世界坐标(2.8, 5.1, 0.0)") && Logged("世界坐标→视口坐标(0.5, 0.5, 0.0)"));
-        Find("MoveType").GetComponent<MoveType>().StartCoroutine(MoveType.MoveByLineOnParent(Find("Light"), Find("Plane"), 100));
+        var parent = new GameObject("Parent");
+        parent.transform.position = new Vector3(1, 2, 0);
+        parent.transform.Rotate(0, 0, 30);
+        var light = Find("Light");
+        light.transform.SetParent(parent.transform);
+        Find("MoveType").GetComponent<MoveType>().StartCoroutine(MoveType.MoveByLineOnParent(light, Find("Plane"), 100));
         Host.Run(0.5f);
-        Assert.Equal(Find("Plane").transform.position, Find("Light").transform.position);
+        Assert.Equal(Find("Plane").transform.position, light.transform.position);
         UIMaid.LoadingUI();
         Assert.Equal(50f, Turned(Find("Canvas/LoadingUI(Clone)/Missile"), 1), 1);
     }

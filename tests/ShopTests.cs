@@ -99,14 +99,15 @@ public class ShopTests : GameTest
         Assert.Null(Host.Find("Canvas/BuyUI(Clone)"));
         Assert.Equal(39, StarSceneScr.CanCountGlobal);
 
-        StarSceneScr.CanCountGlobal = 40;
+        StarSceneScr.CanCountGlobal = 80;
         Do("click " + P + " ButtonOn", "click Canvas/BuyUI(Clone) ButtonR");
+        Assert.False(Commands.Run("click Canvas/BuyUI(Clone) ButtonR")); // a second tap finds the dialog gone
         Assert.Equal("购买成功", Toast());
-        Assert.Equal(0, StarSceneScr.CanCountGlobal);
-        Assert.Equal(0, PlayerPrefs.GetInt("CanCount", -1));
+        Assert.Equal(40, StarSceneScr.CanCountGlobal);
+        Assert.Equal(40, PlayerPrefs.GetInt("CanCount", -1));
         Assert.Equal(1, StarSceneScr.CarPossess[3]);
         Assert.Equal(1, PlayerPrefs.GetInt("CarPossess3"));
-        Assert.Equal("0", TextOf("Canvas/CanUI/CanCount"));
+        Assert.Equal("40", TextOf("Canvas/CanUI/CanCount"));
         Assert.Equal("idle", Anim("Player_xiaogou(Clone)"));
         Do("wait 1");
         Assert.Null(Host.Find("Canvas/BuyUI(Clone)"));
@@ -147,7 +148,7 @@ public class ShopTests : GameTest
         Assert.Equal(3, Find("Canvas/ChackCarPet(Clone)").GetComponent<ChackCarPetUI>().code);
         Do("click Canvas/CarPetParkUI BuyAndGo");
         Assert.Equal("不可买", text.text);
-        Assert.False(text.enabled);
+        Assert.True(text.enabled);
         StarSceneScr.CanCountGlobal = 40;
         Do("click Canvas/CarPetParkUI BuyAndGo");
         Assert.Equal("购买", text.text);

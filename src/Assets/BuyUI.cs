@@ -36,7 +36,7 @@ public class BuyUI : MonoBehaviour {
 			GameObject go  = UIMaid.TextUI (Data.LanguageTextData["buy"],2);
 			Debug.Log (" CarPetParkUI.CurrentCarPetCode = " + CarPetParkUI.CurrentCarPetCode);
 			CarPetPark_Chack.isChangAct = true;
-			Destroy (this.gameObject, 1);
+			Destroy (this.gameObject);
 		} else {
 
 			UIMaid.TextUI (Data.LanguageTextData["notEnoughMoney"],2);

@@ -46,7 +46,7 @@ public class CarPetParkUI : MonoBehaviour {
 				if (StarSceneScr.CanCountGlobal >= Data.CarData [CurrentCarPetCode].Cost) {
 					butterText.text = "购买";
 				} else {
-					butterText.enabled = false;
+					butterText.enabled = true;
 					butterText.text = "不可买";
 				}
 			}

@@ -87,6 +87,7 @@ public class PhysicalPower  {
 			isTimeGoing = true;
 		}
 		if (allPower <= 0) {
+			power = PowerValue;
 			PowerValue = 0;
 			Debug.Log("Power lower than 0!");
 		}else{

@@ -4,7 +4,7 @@ public class musicbutton : MonoBehaviour {
 	public bool onoff;
 	// Use this for initialization
 	void Start () {
-		GameObject music_kaiguan = this.GetComponent<GameObject> ();
+		GameObject music_kaiguan = this.gameObject;
 		UnityEngine.UI.Image pngchange = this.GetComponent<UnityEngine.UI.Image>();
 		bool k_if = UnityEngine.AudioListener.pause;
 		switch (k_if) {
@@ -27,7 +27,7 @@ public class musicbutton : MonoBehaviour {
 	public void music_button()
 	{
 		AudioMaid.PlayAudioEX ("click");
-		GameObject music_kaiguan = this.GetComponent<GameObject> ();
+		GameObject music_kaiguan = this.gameObject;
 		var pngchange = this.GetComponent<UnityEngine.UI.Image>();
 		var k_if = onoff;
 		switch (k_if) 

@@ -64,7 +64,10 @@ namespace UnityEngine
             if (value && activeInHierarchy && !isAsset) World.AwakeTree(this);
         }
 
-        public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed);
+        /// <summary>As Unity: a type that is neither a component nor an interface is refused with an exception.</summary>
+        public T GetComponent<T>() => typeof(Component).IsAssignableFrom(typeof(T)) || typeof(T).IsInterface
+            ? (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed)
+            : throw new ArgumentException("GetComponent requires that the requested component '" + typeof(T).Name + "' derives from MonoBehaviour or Component or is an interface.");
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

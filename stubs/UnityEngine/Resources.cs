@@ -82,7 +82,7 @@ namespace UnityEngine
         public byte[] EncodeToPNG() => png ?? blank;
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
         readonly Task<byte[]> task;
@@ -100,6 +100,7 @@ namespace UnityEngine
         public string text => System.Text.Encoding.UTF8.GetString(bytes);
         public Texture2D texture => Texture2D.FromPng(bytes);
         public override string ToString() => "UnityEngine.WWW";
+        public void Dispose() { } // the stand-in holds no native buffer to release
     }
 
     /// <summary>Reads the JSON prefab format of src/Assets/Resources/Prefabs (see DESIGN.md).</summary>

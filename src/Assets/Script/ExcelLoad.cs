@@ -17,7 +17,7 @@ public class ExcelLoad : MonoBehaviour
     //使用读取权限打开
     private void XLSX()
     {
-        File.Open(Application.dataPath + "/UserData.xlsx", FileMode.Open, FileAccess.Read);
+        File.Open(Application.dataPath + "/UserData.xlsx", FileMode.Open, FileAccess.Read).Dispose();
     }
 
 

@@ -10,9 +10,9 @@ public class GameCamera : MonoBehaviour
         float getWhh = this.GetComponent<Camera>().orthographicSize;//正交視角的時候，他所攝影機視野範圍(+-10)
         float defaultWhh = (float)Screen.width * 1f / (float)Screen.height;//畫面比
         float MapW = getWhh * defaultWhh * 2f;
-        if (MapW < hh)
+        if (MapW < ww)
         {
-            getWhh = hh / (2 * defaultWhh);
+            getWhh = ww / (2 * defaultWhh);
             this.GetComponent<Camera>().orthographicSize = getWhh;
         }
     }

@@ -33,6 +33,7 @@ public class CarPetUI : MonoBehaviour
 		pet = new GameObject ();
 		//拥有
 		if (StarSceneScr.CarPossess [PetCode] == 1) {			
+			Destroy (pet);
 			pet = Instantiate (Resources.Load (SystemTextData.PlayerAddress + "Player_" + Data.CarData [PetCode].Icon) as GameObject);
 			pet.GetComponent<SpriteRenderer> ().enabled = false;
 			pet.GetComponent<PrePlayer> ().enabled = false;

@@ -66,7 +66,7 @@ public class LogIn : MonoBehaviour
         loginMsg.Add("nickName", Data.PlayerMsg["nickname"]);
         loginMsg.Add("unionId", Data.PlayerMsg["unionid"]);
         loginMsg.Add("headImgUrl", Data.PlayerMsg["headimgurl"]);
-        Debug.Log("KKtest|| 发送了_testLogIn" + loginMsg.ToString());
+        Debug.Log("KKtest|| 发送了_testLogIn" + string.Join(", ", loginMsg));
         StartCoroutine(socketTestKK._testLogIn(loginMsg));
     }
 
@@ -75,6 +75,8 @@ public class LogIn : MonoBehaviour
     public void DengLu()
     {
         Debug.Log("ON!");
+        StopAllCoroutines();
+        _socketIo.Off("logIn", TestLogIN);
         _socketIo.On("logIn", TestLogIN);
         SocketLogIn();
 

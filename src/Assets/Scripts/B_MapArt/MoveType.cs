@@ -15,10 +15,9 @@ public class MoveType : MonoBehaviour
     }
     public static IEnumerator MoveByLineOnParent(GameObject obj, GameObject traget, float speed)
     {
-        speed = speed * Time.deltaTime;
         while (obj.transform.position != traget.transform.position)
         {
-            obj.transform.localPosition = Vector3.MoveTowards(obj.transform.localPosition, traget.transform.position, speed);
+            obj.transform.position = Vector3.MoveTowards(obj.transform.position, traget.transform.position, speed * Time.deltaTime);
             yield return 0;
         }
     }

@@ -50,7 +50,7 @@ public class SecneChance : MonoBehaviour
         }
         else if (PhysicalPower.PowerValue <= 0)
         {
-            isOn = false;
+            isOn = true;
             //弹出体力不够的提示
             UIMaid.InsUIWindow(Data.LanguageTextData["powerOutTop"], Data.LanguageTextData["powerOutDoc"]);
         }

@@ -199,11 +199,12 @@ public class ReadyToLevelUI : MonoBehaviour {
     private IEnumerator DownloadImage(string url, Image image)
     {
         Debug.Log("downloading new image:" + path + url.GetHashCode());
-        WWW www = new WWW(url);
+        using WWW www = new WWW(url);
         yield return www;
         Texture2D tex2d = www.texture;
         byte[] pngData = tex2d.EncodeToPNG();
-         File.WriteAllBytes(path + url.GetHashCode(), pngData);
+        if (www.error == null)
+            File.WriteAllBytes(path + url.GetHashCode(), pngData);
         Sprite m_sprite = Sprite.Create(tex2d, new Rect(0, 0, tex2d.width, tex2d.height), new Vector2(0, 0));
         image.sprite = m_sprite;
     }
@@ -212,7 +213,7 @@ public class ReadyToLevelUI : MonoBehaviour {
     {
         string filePath = "file:///" + path + url.GetHashCode();
         Debug.Log("getting local image:" + filePath);
-        WWW www = new WWW(filePath);
+        using WWW www = new WWW(filePath);
         yield return www;
         Texture2D texture = www.texture;
         Sprite m_sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));

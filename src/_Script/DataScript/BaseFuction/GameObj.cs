@@ -172,7 +172,7 @@ public class GameObj : MonoBehaviour
     public static void InsGameObj(int code, int x, int y, float z)
     {
         GameObjData go = new GameObjData();
-        GameObject obj = new GameObject();
+        GameObject obj = null;
         go = Data.GameObjDatas[code];
         if (go == null)
         {
@@ -203,7 +203,7 @@ public class GameObj : MonoBehaviour
                 obj = Resources.Load("Prefabs/Gold", typeof(GameObject)) as GameObject;
                 break;
             case 7:
-
+                obj = new GameObject();
 
                 obj.AddComponent<SpriteRenderer>();
                 obj.GetComponent<SpriteRenderer>().sprite = Resources.Load(SystemTextData.BGSundriesAtrAddress + go.Icon, typeof(Sprite)) as Sprite;

@@ -30,7 +30,7 @@ public class JsonLoader
             Debug.Log("can't find " + dataName + "!");
             return null;
         }
-        StreamReader r = new StreamReader(filePath);
+        using StreamReader r = new StreamReader(filePath);
         if (r == null)
         {
             Debug.Log("data file " + dataName + " is Null!");
@@ -71,7 +71,7 @@ public class JsonLoader
             Debug.Log("can't find " + filePath + "!");
             return null;
         }
-        StreamReader dataReader = new StreamReader(filePath);
+        using StreamReader dataReader = new StreamReader(filePath);
         if (dataReader == null)
         {
             Debug.Log("data file " + dataName + " is Null!");

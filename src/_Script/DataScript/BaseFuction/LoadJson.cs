@@ -29,7 +29,7 @@ public class LoadJson : MonoBehaviour
             return null;
         }
 
-        StreamReader file = new StreamReader(Application.dataPath + "/Resources/" + "Test.json");
+        using StreamReader file = new StreamReader(Application.dataPath + "/Resources/" + "Test.json");
         if (file == null)
         {
             return null;
@@ -55,7 +55,7 @@ public class LoadJson : MonoBehaviour
             return null;
         }
 
-        StreamReader file = new StreamReader(Application.dataPath + "/Resources/" + dataName + ".json");
+        using StreamReader file = new StreamReader(Application.dataPath + "/Resources/" + dataName + ".json");
         if (file == null)
         {
             return null;
@@ -80,7 +80,7 @@ public class LoadJson : MonoBehaviour
             return null;
         }
 
-        StreamReader file = new StreamReader(Application.dataPath + "/Resources/" + dataName + ".json");
+        using StreamReader file = new StreamReader(Application.dataPath + "/Resources/" + dataName + ".json");
         if (file == null)
         {
             return null;
@@ -91,7 +91,7 @@ public class LoadJson : MonoBehaviour
 
     public static void TestJson(string dataName)
     {
-        StreamReader file = new StreamReader(Application.dataPath + "/Resources/" + dataName + ".json");
+        using StreamReader file = new StreamReader(Application.dataPath + "/Resources/" + dataName + ".json");
         int d = file.Read();
         string str0 = file.ReadLine();
         string str1 = file.ReadLine();

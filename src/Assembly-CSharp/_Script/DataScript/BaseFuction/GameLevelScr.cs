@@ -377,10 +377,9 @@ public class GameLevelScr : MonoBehaviour
     IEnumerator MissileMoveLine(GameObject obj, GameObject target, float speed)
     {
 
-        speed *= Time.deltaTime;
         while (obj.transform.position != target.transform.position)
         {
-            obj.transform.position = Vector3.MoveTowards(obj.transform.position, target.transform.position, speed);
+            obj.transform.position = Vector3.MoveTowards(obj.transform.position, target.transform.position, speed * Time.deltaTime);
             yield return 0;
         }
         Destroy(obj);

@@ -35,6 +35,11 @@ public class ChooseLevel : MonoBehaviour
     //关卡解锁方法Test
     private void LevelOpen(int gameSave)
     {
+        if (gameSave > arrLevel.Length)
+        {
+            gameSave = arrLevel.Length;
+        }
+
         for (int i = 0; i < arrLevel.Length; i++)
         {
             arrLevel[i].transform.FindChild("Text").GetComponent<Text>().text = (i + 1).ToString();
@@ -55,7 +60,7 @@ public class ChooseLevel : MonoBehaviour
     //Lock the level and show the Star the player got
     private void LevelStar(int[] arrlevelStar, int gameSave)
     {
-        for (int i = 0; i < gameSave; i++)
+        for (int i = 0; i < gameSave && i < arrLevel.Length; i++)
         {
             switch (arrlevelStar[i])
             {

@@ -43,7 +43,7 @@ public class ChooseSceneTriScr : MonoBehaviour
     //导弹的运动方式
     private void MissileMove()
     {
-        if (Missile.transform.position.x <= 2.4f || Missile.transform.position.x >= 0.8)
+        if (Missile.transform.position.x <= 2.4f && Missile.transform.position.x >= 0.8)
         {
             RigbodyMissile.velocity = Vector2.right * 1.2f;
         }
