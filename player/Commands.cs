@@ -62,7 +62,8 @@ public static class Commands
     static bool Number(string s, out float value)
     {
         if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value)) return true;
-        Console.WriteLine(s == null ? "? no number given" : "? not a number " + s);
+        if (s == null) return Missing("number");
+        Console.WriteLine("? not a number " + s);
         return false;
     }
 
