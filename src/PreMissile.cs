@@ -328,9 +328,9 @@ public class PreMissile : MonoBehaviour
 				list.Add(Data.GameObjDatas[i].code);
 			}
 		}
-		for (int j = 0;j<=16;j++)
+		for (int j = 0;j<SystemTextData.LevelScrenHeight;j++)
 		{
-			for (int k = 0;k<=9;k++)
+			for (int k = 0;k<SystemTextData.LevelScreenWidth;k++)
 			{
 				for(int t=0;t<list.Count;t++)
 				{

@@ -24,7 +24,7 @@ public class SpinAnimation : MonoBehaviour
 
     public void ddd()
     {
-        GameObject obj = Instantiate(Resources.Load("Spine/che_001")) as GameObject;
+        GameObject obj = Instantiate(Resources.Load(SystemTextData.SpineAddress + "che_001")) as GameObject;
       
 
     }

@@ -35,7 +35,7 @@ public class Data
     static void LoadGameObjData()
     {
         GameObjDatas = new Dictionary<int, GameObjData>();
-        JSONNode infoNote = JSONNode.Parse((Resources.Load("DATA/" + SystemTextData.GameObjDataName) as TextAsset).text);
+        JSONNode infoNote = JSONNode.Parse((Resources.Load(SystemTextData.DataAddress + SystemTextData.GameObjDataName) as TextAsset).text);
         JSONNode GameObjList = infoNote[0];
         for (int i = 0; i < GameObjList.Count; i++)
         {
@@ -63,7 +63,7 @@ public class Data
     static void LoadLevelData()
     {
         LevelDatas = new Dictionary<int, LevelData>();
-        JSONNode infoNote = JSONNode.Parse((Resources.Load("DATA/" + SystemTextData.LevelDataName) as TextAsset).text);
+        JSONNode infoNote = JSONNode.Parse((Resources.Load(SystemTextData.DataAddress + SystemTextData.LevelDataName) as TextAsset).text);
         JSONNode GameObjList = infoNote[0];
         for (int i = 0; i < GameObjList.Count; i++)
         {
@@ -87,7 +87,7 @@ public class Data
     static void LoadAchievementData()
     {
         Achievement = new Dictionary<int, AchievementData>();
-        JSONNode infoNote = JSONNode.Parse((Resources.Load("DATA/" + SystemTextData.AchievementName) as TextAsset).text);
+        JSONNode infoNote = JSONNode.Parse((Resources.Load(SystemTextData.DataAddress + SystemTextData.AchievementName) as TextAsset).text);
         JSONNode GameObjList = infoNote[0];
         for (int i = 0; i < GameObjList.Count; i++)
         {
@@ -113,7 +113,7 @@ public class Data
     static void LoadCarData()
     {
         CarData = new Dictionary<int, CarData>();
-        JSONNode infoNote = JSONNode.Parse((Resources.Load("DATA/"+SystemTextData.CarData) as TextAsset).text);
+        JSONNode infoNote = JSONNode.Parse((Resources.Load(SystemTextData.DataAddress + SystemTextData.CarData) as TextAsset).text);
         JSONNode GameObjList = infoNote["CarData"];
         for (int i=0;i< GameObjList.Count;i++)
         {
@@ -148,7 +148,7 @@ public class Data
         LanguageTextData=new Dictionary<string, string>();
         LanguageTextData.Clear();
         //通过key动态加载
-        JSONNode infoNote = JSONNode.Parse((Resources.Load("DATA/" + SystemTextData.LanguageTextData) as TextAsset).text);
+        JSONNode infoNote = JSONNode.Parse((Resources.Load(SystemTextData.DataAddress + SystemTextData.LanguageTextData) as TextAsset).text);
         JSONNode obj = infoNote["LanguageTextData"][key];
         LanguageTextData.Add("company", obj["company"]);
         LanguageTextData.Add("outLevelTop", obj["outLevelTop"]);

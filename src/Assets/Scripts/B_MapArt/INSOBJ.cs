@@ -82,7 +82,7 @@ public class INSOBJ : MonoBehaviour
                 Debug.Log("INSOBJ InsObjs is Error");
                 break;
         }
-        GameObject Obj1 = Instantiate(Obj, new Vector3((x + 1) * 0.6f - 0.3f, (17 - y) * 0.6f - 0.3f, z), Obj.transform.rotation);
+        GameObject Obj1 = Instantiate(Obj, new Vector3((x + 1) * 0.6f - 0.3f, (SystemTextData.LevelScrenHeight - y) * 0.6f - 0.3f, z), Obj.transform.rotation);
         Obj1.transform.Rotate(0, 0, ObjData.Rotation);
 
     }

@@ -145,7 +145,7 @@ public class ReadyToLevelUI : MonoBehaviour {
         AudioMaid.PlayAudioEX("click");
         SceneManager.LoadScene("GameLevels");
         StarTime = System.DateTime.Now;
-        PhysicalPower.PowerReduce(1);    //体力值减少一点
+        PhysicalPower.PowerReduce(SystemTextData.LevelPower);    //体力值减少一点
    }
     //从互联网下载图片
     IEnumerator loadWWW()

@@ -24,7 +24,7 @@ public class UIMaid
     {
 
         GameObject ReturnObj;
-        GameObject obj = Resources.Load("Prefabs/UI/UI_Window") as GameObject;
+        GameObject obj = Resources.Load(SystemTextData.UIPreAddress + "UI_Window") as GameObject;
         ReturnObj = UIMaid.SetCanvasByParent(obj);
         ReturnObj.transform.position = new Vector3(2.8f, 5, 0);
         ReturnObj.transform.localScale = new Vector3(1.5f, 1.5f, 1);
@@ -45,7 +45,7 @@ public class UIMaid
     public static void InsShowNumberChance(string str,float x,float y)
     {
         GameObject ReturnObj;
-        GameObject obj = Resources.Load("Prefabs/UI/ShowPowerChance") as GameObject;
+        GameObject obj = Resources.Load(SystemTextData.UIPreAddress + "ShowPowerChance") as GameObject;
         ReturnObj = UIMaid.SetCanvasByParent(obj);
         ReturnObj.GetComponent<Text>().text = str;
         ReturnObj.transform.position = new Vector3(x, y, 0);

@@ -249,9 +249,9 @@ public class GameLevelScr : MonoBehaviour
     {
         int[,] TestInt = LevelData.ObjdataToArr(Data.LevelDatas[levelNum].Objdata);
         GameObj.GoldKeeper();
-        for (int y = 0; y <= 16; y++)
+        for (int y = 0; y < SystemTextData.LevelScrenHeight; y++)
         {
-            for (int x = 0; x <= 9; x++)
+            for (int x = 0; x < SystemTextData.LevelScreenWidth; x++)
             {
                 if (TestInt[y, x] != 0)
                 {
@@ -271,7 +271,7 @@ public class GameLevelScr : MonoBehaviour
 
     public static void InsObj(GameObject obj, int x, int y, float z)
     {
-        UnityEngine.Object.Instantiate(obj, new Vector3((x + 1) * 0.6f - 0.3f, (17 - y) * 0.6f - 0.3f, z), obj.transform.rotation);
+        UnityEngine.Object.Instantiate(obj, new Vector3((x + 1) * 0.6f - 0.3f, (SystemTextData.LevelScrenHeight - y) * 0.6f - 0.3f, z), obj.transform.rotation);
 
     }
 

@@ -150,7 +150,7 @@ public class GameObj : MonoBehaviour
                 obj = Resources.Load("Prefabs/Soil", typeof(GameObject)) as GameObject; ;
                 break;
         }
-        GameObject prefabIns = Instantiate(obj, new Vector3((x + 1) * 0.6f - 0.3f, (17 - y) * 0.6f - 0.3f, z), obj.transform.rotation);
+        GameObject prefabIns = Instantiate(obj, new Vector3((x + 1) * 0.6f - 0.3f, (SystemTextData.LevelScrenHeight - y) * 0.6f - 0.3f, z), obj.transform.rotation);
         if (go.Type == 7)
         {
             Destroy(obj);
@@ -223,7 +223,7 @@ public class GameObj : MonoBehaviour
                 obj = Resources.Load("Prefabs/Soil", typeof(GameObject)) as GameObject; ;
                 break;
         }
-        GameObject prefabIns = Instantiate(obj, new Vector3((x + 1) * 0.6f - 0.3f, (17 - y) * 0.6f - 0.3f, z), obj.transform.rotation);
+        GameObject prefabIns = Instantiate(obj, new Vector3((x + 1) * 0.6f - 0.3f, (SystemTextData.LevelScrenHeight - y) * 0.6f - 0.3f, z), obj.transform.rotation);
 
         if (go.Type == 7)
         {

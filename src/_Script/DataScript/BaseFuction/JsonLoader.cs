@@ -91,11 +91,11 @@ public class JsonLoader
     /// <returns></returns>
     public static List<string> JsonLoadByString(string dataName)
     {
-        if(Resources.Load("DATA/" + dataName)!=null)
+        if(Resources.Load(SystemTextData.DataAddress + dataName)!=null)
         { List<string> dataStr = new List<string>();
             string[] lines;
         string txt = string.Empty;
-        txt = Resources.Load("DATA/" + dataName).ToString();
+        txt = Resources.Load(SystemTextData.DataAddress + dataName).ToString();
         txt = txt.Replace("\r\n", "*");
         lines = txt.Split('*');
         for (int i = 0; i < lines.Length; i++)
