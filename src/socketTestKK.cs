@@ -142,13 +142,11 @@ public class socketTestKK : MonoBehaviour
 	IEnumerator GetVersion()
 	{
 		yield return new WaitForSeconds(1);
-		string sss = "";
-		JSONObject sdd = new JSONObject();
-		string aabbcc = "{\"sender\":\"DRAVOLIN\",\"aaa\":\"111\"}";
-		sdd = JSONObject.Create(aabbcc);
+		string json = "{\"sender\":\"DRAVOLIN\",\"aaa\":\"111\"}";
+		JSONObject versionObj = JSONObject.Create(json);
 		
-		socket.Emit("getVersion",sdd);
-		socket.Emit("getRank",sdd);
+		socket.Emit("getVersion",versionObj);
+		socket.Emit("getRank",versionObj);
 	}
 
     public void TestOpen(SocketIOEvent e) {

@@ -32,16 +32,12 @@ public class AchievementUI : MonoBehaviour {
 		string str = string.Empty;
 		string msgStr = string.Empty;
 		float count = 0.0f;
-		string sizeName = string.Empty;
-		string textName = string.Empty;
-		float _slider = 0;
-		AchievementData achData = new AchievementData ();
 
 		GameObject go = Instantiate (Resources.Load (SystemTextData.UIPreAddress+"AhcObj"))as GameObject;
 		go.transform.SetParent (Parent.transform);
 		go.transform.localScale = Vector3.one;
 		//查询数据
-		achData = GetAchData (code);
+		AchievementData achData = GetAchData (code);
 		//查看完成度
 		switch (achData.Type) {
 		case(int) AchievementManager.achievementType.starCount:

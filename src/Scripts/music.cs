@@ -4,10 +4,8 @@ public class musicbutton : MonoBehaviour {
 	public bool onoff;
 	// Use this for initialization
 	void Start () {
-		GameObject music_kaiguan = this.gameObject;
 		UnityEngine.UI.Image pngchange = this.GetComponent<UnityEngine.UI.Image>();
-		bool k_if = UnityEngine.AudioListener.pause;
-		switch (k_if) {
+		switch (UnityEngine.AudioListener.pause) {
 		case true:
 			onoff=false;
 			pngchange.overrideSprite= Resources.Load(SystemTextData.musicbtmpic1,typeof(Sprite)) as Sprite;
@@ -27,10 +25,8 @@ public class musicbutton : MonoBehaviour {
 	public void music_button()
 	{
 		AudioMaid.PlayAudioEX ("click");
-		GameObject music_kaiguan = this.gameObject;
 		var pngchange = this.GetComponent<UnityEngine.UI.Image>();
-		var k_if = onoff;
-		switch (k_if) 
+		switch (onoff) 
 		{
 		case true:
 			UnityEngine.AudioListener.pause = true;

@@ -107,9 +107,7 @@ public class HelpScrRec : MonoBehaviour,IBeginDragHandler,IEndDragHandler
 
 	GameObject ImageMaker(string name)
 	{
-		GameObject aImage = new GameObject();
-
-		aImage = Resources.Load (SystemTextData.UIPreAddress + "HelpImage") as GameObject;
+		GameObject aImage = Resources.Load (SystemTextData.UIPreAddress + "HelpImage") as GameObject;
 		aImage.GetComponent<Image>().sprite = Resources.Load(SystemTextData.HelpImageAddress + name) as Sprite;
 		aImage.transform.SetParent(ScrollObj2.transform);
 		aImage.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);//为了取消放置产生的缩放

@@ -59,8 +59,7 @@ public class INSOBJ : MonoBehaviour
 
         //insobjs class
         GameObject Obj;
-        int gogo = ObjData.Type;
-        switch (gogo)
+        switch (ObjData.Type)
         {
             case 1://Soil
                 Obj = PreSoilObj;

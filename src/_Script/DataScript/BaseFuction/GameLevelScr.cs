@@ -168,7 +168,7 @@ public class GameLevelScr : MonoBehaviour
         obj.transform.FindChild("Score").GetComponent<Text>().text = Score.ToString(); 
         obj.transform.FindChild("windd").transform.FindChild("Can").transform.FindChild("Text").GetComponent<Text>().text = "×"+(Score/100).ToString();
         
-        StarSDK.SDKlogTask(3, ChooseLevelScene.LevelNumGlobal.ToString(), Convert.ToString(1));
+        StarSDK.SDKlogTask(3, ChooseLevelScene.LevelNumGlobal.ToString(), "1");
         StarSDK.SDKfinishTask(ChooseLevelScene.LevelNumGlobal.ToString());
 
         switch (starNumGlobal)
@@ -316,8 +316,8 @@ public class GameLevelScr : MonoBehaviour
     void ShowMeToTouch()
     {
         GameObject player = GameObject.FindGameObjectWithTag("Player");
-        GameObject HouseIsOnFire = Instantiate(Resources.Load(SystemTextData.UIPreAddress+ "fashe"),
-           player.transform.position + new Vector3(0.5f, 0.5f, 0), player.transform.rotation) as GameObject;
+        Instantiate(Resources.Load(SystemTextData.UIPreAddress+ "fashe"),
+           player.transform.position + new Vector3(0.5f, 0.5f, 0), player.transform.rotation);
 
     }
 

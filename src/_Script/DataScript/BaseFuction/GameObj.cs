@@ -85,10 +85,9 @@ public class GameObj : MonoBehaviour
     /// <param name="z">z</param>
     public static void InsGameObj(int x, int y, float z)
     {
-        GameObjData go = new GameObjData();
         GameObject obj;
         int[,] TestInt = LevelData.ObjdataToArr(Data.LevelDatas[ChooseLevelScene.LevelNumGlobal].Objdata);
-        go = Data.GameObjDatas[TestInt[y, x]];
+        GameObjData go = Data.GameObjDatas[TestInt[y, x]];
         if (go==null)
         {
             Debug.Log("GameObjData code not find! code : " );
@@ -147,7 +146,7 @@ public class GameObj : MonoBehaviour
                 break;
             default:
                 Debug.Log("Not find obj Type. Type : " + go.Type);
-                obj = Resources.Load("Prefabs/Soil", typeof(GameObject)) as GameObject; ;
+                obj = Resources.Load("Prefabs/Soil", typeof(GameObject)) as GameObject;
                 break;
         }
         GameObject prefabIns = Instantiate(obj, new Vector3((x + 1) * 0.6f - 0.3f, (SystemTextData.LevelScrenHeight - y) * 0.6f - 0.3f, z), obj.transform.rotation);
@@ -171,9 +170,8 @@ public class GameObj : MonoBehaviour
 
     public static void InsGameObj(int code, int x, int y, float z)
     {
-        GameObjData go = new GameObjData();
         GameObject obj = null;
-        go = Data.GameObjDatas[code];
+        GameObjData go = Data.GameObjDatas[code];
         if (go == null)
         {
             Debug.Log("GameObjData code not find! code : ");
@@ -220,7 +218,7 @@ public class GameObj : MonoBehaviour
                 break;
             default:
                 Debug.Log("Not find obj Type. Type : " + go.Type);
-                obj = Resources.Load("Prefabs/Soil", typeof(GameObject)) as GameObject; ;
+                obj = Resources.Load("Prefabs/Soil", typeof(GameObject)) as GameObject;
                 break;
         }
         GameObject prefabIns = Instantiate(obj, new Vector3((x + 1) * 0.6f - 0.3f, (SystemTextData.LevelScrenHeight - y) * 0.6f - 0.3f, z), obj.transform.rotation);

@@ -49,11 +49,9 @@ public class JsonLoader
     private static List<string> JsonReadLind(StreamReader dataReader)
     {
         List<string> c = new List<string>();
-        int _count = 0;
         while (dataReader.EndOfStream == false)
         {
             c.Add(dataReader.ReadLine());
-            _count++;
         }
         return c;
     }
@@ -94,8 +92,7 @@ public class JsonLoader
         if(Resources.Load(SystemTextData.DataAddress + dataName)!=null)
         { List<string> dataStr = new List<string>();
             string[] lines;
-        string txt = string.Empty;
-        txt = Resources.Load(SystemTextData.DataAddress + dataName).ToString();
+        string txt = Resources.Load(SystemTextData.DataAddress + dataName).ToString();
         txt = txt.Replace("\r\n", "*");
         lines = txt.Split('*');
         for (int i = 0; i < lines.Length; i++)
