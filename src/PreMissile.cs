@@ -12,7 +12,7 @@ public class PreMissile : MonoBehaviour
 	private Rigidbody2D Rigbody2DMissile;
 
 	//定义火炬的飞行速度
-	private float misslieSpeed;
+	private float missileSpeed;
 	//定义火炬坐标位速度
 	public static Vector3 missileV3bef;
 
@@ -53,7 +53,7 @@ public class PreMissile : MonoBehaviour
 
 		missileTra = transform;
 	
-		misslieSpeed = 3;
+		missileSpeed = 3;
 
 		isTongXiang = false;
 
@@ -101,7 +101,7 @@ public class PreMissile : MonoBehaviour
 	void MissileFly()
 	{
 
-		Rigbody2DMissile.velocity = missileV3 * misslieSpeed;
+		Rigbody2DMissile.velocity = missileV3 * missileSpeed;
 		missileV3bef = Rigbody2DMissile.velocity;
 		
 		isFlying = true;
@@ -213,11 +213,11 @@ public class PreMissile : MonoBehaviour
 	void GameWin(Collider2D coler)
 	{
 	    int starNum = 0;
-		int jin = Data.LevelDatas[ChooseLevelScene.LevelNumGlobal].Point3Star;
-		if(GameLevelScr.Score >= jin)
+		int point3Star = Data.LevelDatas[ChooseLevelScene.LevelNumGlobal].Point3Star;
+		if(GameLevelScr.Score >= point3Star)
 		{
 		    starNum = 3;	
-		}else if(GameLevelScr.Score <jin && GameLevelScr.Score >=jin/2 )
+		}else if(GameLevelScr.Score <point3Star && GameLevelScr.Score >=point3Star/2 )
 		{
 		    starNum = 2;
 		}else
@@ -450,13 +450,13 @@ public class PreMissile : MonoBehaviour
 		if(coler.tag == "BOSS")
 		{
 			//这里要保存当前接触到的分数
-			int Sores = GameLevelScr.Score;
+			int score = GameLevelScr.Score;
 			//让其至赢
 			GameWin(coler);
 			//吃掉炮弹
 			MissileBoom();
 			//还原分数
-			GameLevelScr.Score = Sores;
+			GameLevelScr.Score = score;
 			GameLevelScr.isCanFire = false;
 		}
 

@@ -42,7 +42,7 @@ public class PrePlayer : MonoBehaviour
                     _skeletonAnimation.state.AddAnimation(1, "atk", false, 0);
             }
 
-			FireMisslie();
+			FireMissile();
             GameLevelScr.MissileNum++;
 
             GameLevelScr.isCanFire = false;
@@ -51,7 +51,7 @@ public class PrePlayer : MonoBehaviour
 
 
     //发射某弹
-    void FireMisslie()
+    void FireMissile()
     {
         Instantiate(Missile, transform.position, transform.rotation);
     }

@@ -74,7 +74,7 @@ public class BootTests : GameTest
         PhysicalPower.PowerAddByMoney(2);
         Assert.Equal(18, PhysicalPower.PowerValue);
         Near(t0.AddMinutes(10), PhysicalPower.RecoverPowerTime);
-        PhysicalPower.reoverTime = TimeSpan.FromSeconds(365);
+        PhysicalPower.recoverTime = TimeSpan.FromSeconds(365);
         Assert.Equal("1:05", PhysicalPower.GetPowerTimeOnStr());
         PhysicalPower.PowerAdd(5);
         Assert.Equal(20, PhysicalPower.PowerValue);

@@ -91,7 +91,7 @@ public class AchievementUI : MonoBehaviour {
 			msgStr = achData.Document;
 			str = achData.Count + "/" + achData.Count;
 		} else {
-			msgStr = achData.DocumentTarger;
+			msgStr = achData.DocumentTarget;
 			str = (int)count + "/" + achData.Count;
 			go.GetComponent<Image> ().color = Color.gray;
 			go.transform.FindChild ("markBG").GetComponent<Image> ().color = Color.gray;

@@ -8,11 +8,11 @@ public class PhysicalPower  {
 	//玩家的体力 
 	public static int PowerValue ;
 	//体力恢复的单位分钟
-	public static int RecoverTimeOnSecone ;
+	public static int RecoverTimeOnSecond ;
 	//玩家最后恢复最大体力的时间
 	public static DateTime RecoverPowerTime ;
 	//当前时间与玩家最后恢复最大体力时间的差
-	public static TimeSpan reoverTime;
+	public static TimeSpan recoverTime;
 	//体力回复计时器是否在运行中
 	public static bool isTimeGoing ;
 	//体力初始化
@@ -25,7 +25,7 @@ public class PhysicalPower  {
 			//存储玩家最后恢复最大体力的时间
 			SavePower();
 			//玩家体力为最大体力
-			PowerValue = SystemTextData.MixPower;
+			PowerValue = SystemTextData.MaxPower;
 
 		}
 		//不是第一次打开游戏
@@ -44,7 +44,7 @@ public class PhysicalPower  {
 			} 
 			//当前时间大于玩家最后恢复最大体力的时间 直接恢复最大体力
 			else {
-				PowerValue = SystemTextData.MixPower;
+				PowerValue = SystemTextData.MaxPower;
 			}
 		}
 	
@@ -54,12 +54,12 @@ public class PhysicalPower  {
 	public static void PowerAddByMoney ( int power){
 
 		int allPower =PowerValue+ power;
-		if (allPower < SystemTextData.MixPower) {
+		if (allPower < SystemTextData.MaxPower) {
 			RecoverPowerTime = RecoverPowerTime.AddSeconds (power * 60 * -SystemTextData.TimeRecoverPowerOnMinute);
 			PowerValue = allPower;
 		} else {
 			RecoverPowerTime = DateTime.Now;
-			PowerValue = SystemTextData.MixPower;
+			PowerValue = SystemTextData.MaxPower;
 			isTimeGoing = false;
 		}
 
@@ -70,11 +70,11 @@ public class PhysicalPower  {
 	//增加体力
 	public static void PowerAdd (int power){
 		int allPower =PowerValue+ power;
-		if (allPower < SystemTextData.MixPower) {
+		if (allPower < SystemTextData.MaxPower) {
 
 			PowerValue = allPower;
 		} else {
-			PowerValue = SystemTextData.MixPower;
+			PowerValue = SystemTextData.MaxPower;
 			isTimeGoing = false;
 		}
 
@@ -83,7 +83,7 @@ public class PhysicalPower  {
 	//减少体力
 	public static void PowerReduce (int power){
 		int allPower =PowerValue-power;
-		if (allPower < SystemTextData.MixPower) {
+		if (allPower < SystemTextData.MaxPower) {
 			isTimeGoing = true;
 		}
 		if (allPower <= 0) {
@@ -122,21 +122,21 @@ public class PhysicalPower  {
 	//恢复玩家体力计时器开始工作
 	public static  void RecoverPowerOnTime(){
 		//最后一次恢复最大体力的时间与现在时间的差
-		reoverTime = RecoverPowerTime	-	DateTime.Now;
+		recoverTime = RecoverPowerTime	-	DateTime.Now;
 
 		//秒化
-		RecoverTimeOnSecone = (int)reoverTime.TotalSeconds ;
+		RecoverTimeOnSecond = (int)recoverTime.TotalSeconds ;
 	}
 
 	//计算玩家当前体力
 	public static void NowadayPower (){
 		//如果玩家体力小于最大体力
-		if (PowerValue <= SystemTextData.MixPower) {
+		if (PowerValue <= SystemTextData.MaxPower) {
 			//画了一个体力点 需要一分钟 剩余的时间是
 			//最后一次恢复最大体力的时间  与当前时间的差 除一分钟的时间（即秒化后除60）
 			///     总的需要恢复的时间  除一次画点的时间 (秒化 除60）
-			PowerValue = SystemTextData.MixPower - 
-				(int)(-0.1f + reoverTime.TotalSeconds + 60*SystemTextData.TimeRecoverPowerOnMinute)/60/SystemTextData.TimeRecoverPowerOnMinute;
+			PowerValue = SystemTextData.MaxPower - 
+				(int)(-0.1f + recoverTime.TotalSeconds + 60*SystemTextData.TimeRecoverPowerOnMinute)/60/SystemTextData.TimeRecoverPowerOnMinute;
 		}
 	}
 
@@ -169,16 +169,16 @@ public class PhysicalPower  {
 			}
 
 			//RecoverPowerTime 体力自动恢复的时间
-			reoverTime = RecoverPowerTime.Subtract (dt);
-			RecoverTimeOnSecone = (int)reoverTime.TotalSeconds;
+			recoverTime = RecoverPowerTime.Subtract (dt);
+			RecoverTimeOnSecond = (int)recoverTime.TotalSeconds;
 			dt = dt.AddSeconds (1);
-			if (RecoverTimeOnSecone % (60 * SystemTextData.TimeRecoverPowerOnMinute) == 0) {
+			if (RecoverTimeOnSecond % (60 * SystemTextData.TimeRecoverPowerOnMinute) == 0) {
 
 				PowerAdd (1);
 			}
 			//检查时间
 
-			if (reoverTime.TotalSeconds <= 0) {
+			if (recoverTime.TotalSeconds <= 0) {
 				isTimeGoing = false;
 			}
 			yield return new WaitForSeconds (1);
@@ -191,9 +191,9 @@ public class PhysicalPower  {
 		//如果体力小于最大体力
 		if (isTimeGoing) {
 			//秒化 求余 秒化求余再求余 得到秒化后对60的余数（秒）
-			int sec = (int)reoverTime.TotalSeconds % (60*SystemTextData.TimeRecoverPowerOnMinute) % 60;
+			int sec = (int)recoverTime.TotalSeconds % (60*SystemTextData.TimeRecoverPowerOnMinute) % 60;
 			//秒化 求余分钟数  再除60 得到分钟数
-			int min = (int)reoverTime.TotalSeconds % (60*SystemTextData.TimeRecoverPowerOnMinute) / 60;
+			int min = (int)recoverTime.TotalSeconds % (60*SystemTextData.TimeRecoverPowerOnMinute) / 60;
 			string strSec ;
 			if (sec > 9) {
 				strSec = sec.ToString ();

@@ -50,8 +50,8 @@ public class StarSceneScr : MonoBehaviour {
 
 	//背景音乐检查
 	void ChackMuice(){
-		int switch1 = PlayerPrefs.GetInt("SystemMusicMark",1);
-		if(switch1 == 1){
+		int musicMark = PlayerPrefs.GetInt("SystemMusicMark",1);
+		if(musicMark == 1){
 			AudioListener.pause=false;
 		}
 		else{
@@ -98,8 +98,8 @@ public class StarSceneScr : MonoBehaviour {
 
 	//存档初始化
 	void SaveKiller(){
-		int chackSave = PlayerPrefs.GetInt ("checkSave",1);
-		if (chackSave != 4) {
+		int checkSave = PlayerPrefs.GetInt ("checkSave",1);
+		if (checkSave != 4) {
 			PlayerPrefs.DeleteAll ();
 			PlayerPrefs.SetInt ("checkSave",4);
 		}

@@ -64,19 +64,19 @@ public class Data
     {
         LevelDatas = new Dictionary<int, LevelData>();
         JSONNode infoNote = JSONNode.Parse((Resources.Load(SystemTextData.DataAddress + SystemTextData.LevelDataName) as TextAsset).text);
-        JSONNode GameObjList = infoNote[0];
-        for (int i = 0; i < GameObjList.Count; i++)
+        JSONNode LevelList = infoNote[0];
+        for (int i = 0; i < LevelList.Count; i++)
         {
             LevelData obj = new LevelData();
-            obj.ID = int.Parse(GameObjList[i]["ID"]);
-            obj.code = int.Parse(GameObjList[i]["code"]);
-            obj.Objdata = GameObjList[i]["Objdata"];
-            obj.MissileCount = int.Parse(GameObjList[i]["MissileCount"]);
-            obj.LowerGold = int.Parse(GameObjList[i]["LowerGold"]);
-            obj.Point3Star = int.Parse(GameObjList[i]["Point3Star"]);
-            obj.RebondCount = int.Parse(GameObjList[i]["RebondCount"]);
-            obj.BGImg = GameObjList[i]["BGImg"];
-            obj.BGM = GameObjList[i]["BGM"];
+            obj.ID = int.Parse(LevelList[i]["ID"]);
+            obj.code = int.Parse(LevelList[i]["code"]);
+            obj.Objdata = LevelList[i]["Objdata"];
+            obj.MissileCount = int.Parse(LevelList[i]["MissileCount"]);
+            obj.LowerGold = int.Parse(LevelList[i]["LowerGold"]);
+            obj.Point3Star = int.Parse(LevelList[i]["Point3Star"]);
+            obj.RebondCount = int.Parse(LevelList[i]["RebondCount"]);
+            obj.BGImg = LevelList[i]["BGImg"];
+            obj.BGM = LevelList[i]["BGM"];
             
             LevelDatas.Add(obj.code, obj);
         }
@@ -88,20 +88,20 @@ public class Data
     {
         Achievement = new Dictionary<int, AchievementData>();
         JSONNode infoNote = JSONNode.Parse((Resources.Load(SystemTextData.DataAddress + SystemTextData.AchievementName) as TextAsset).text);
-        JSONNode GameObjList = infoNote[0];
-        for (int i = 0; i < GameObjList.Count; i++)
+        JSONNode AchievementList = infoNote[0];
+        for (int i = 0; i < AchievementList.Count; i++)
         {
             AchievementData obj = new AchievementData();
-            obj.ID = int.Parse(GameObjList[i]["ID"]);
-            obj.code = int.Parse(GameObjList[i]["code"]);
-            obj.Group = GameObjList[i]["Group"];
-            obj.GroupOrder = int.Parse(GameObjList[i]["GroupOrder"]);
-            obj.Name = GameObjList[i]["Name"];
-            obj.Type = int.Parse(GameObjList[i]["Type"]);
-            obj.Count = int.Parse(GameObjList[i]["Count"]);
-            obj.DocumentTarger = GameObjList[i]["DocumentTarget"];
-            obj.Document = GameObjList[i]["Document"];
-            obj.Icon = GameObjList[i]["Icon"];
+            obj.ID = int.Parse(AchievementList[i]["ID"]);
+            obj.code = int.Parse(AchievementList[i]["code"]);
+            obj.Group = AchievementList[i]["Group"];
+            obj.GroupOrder = int.Parse(AchievementList[i]["GroupOrder"]);
+            obj.Name = AchievementList[i]["Name"];
+            obj.Type = int.Parse(AchievementList[i]["Type"]);
+            obj.Count = int.Parse(AchievementList[i]["Count"]);
+            obj.DocumentTarget = AchievementList[i]["DocumentTarget"];
+            obj.Document = AchievementList[i]["Document"];
+            obj.Icon = AchievementList[i]["Icon"];
             obj.isIntFristTime = PlayerPrefs.GetInt("isIntFristTime"+i,0);
             obj.isIntCheck = PlayerPrefs.GetInt("isIntCheck"+i,0);
             Achievement.Add(obj.code, obj);
@@ -114,28 +114,28 @@ public class Data
     {
         CarData = new Dictionary<int, CarData>();
         JSONNode infoNote = JSONNode.Parse((Resources.Load(SystemTextData.DataAddress + SystemTextData.CarData) as TextAsset).text);
-        JSONNode GameObjList = infoNote["CarData"];
-        for (int i=0;i< GameObjList.Count;i++)
+        JSONNode CarList = infoNote["CarData"];
+        for (int i=0;i< CarList.Count;i++)
         {
             CarData obj = new CarData();
-            obj.ID = int.Parse(GameObjList[i]["ID"]);
-            obj.code = int.Parse(GameObjList[i]["code"]);
-            obj.Name = GameObjList[i]["Name"];
-            obj.Doc = GameObjList[i]["Doc"];
-            obj.Cost = int.Parse(GameObjList[i]["Cost"]);
-            obj.Value1 = int.Parse(GameObjList[i]["Value1"]);
-            obj.ValueName1 = GameObjList[i]["ValueName1"];
-            obj.Value2 = int.Parse(GameObjList[i]["Value2"]);
-            obj.ValueName2 = GameObjList[i]["ValueName2"];
-            obj.Value3 = int.Parse(GameObjList[i]["Value3"]);
-            obj.ValueName3 = GameObjList[i]["ValueName3"];
-            obj.Value4 = int.Parse(GameObjList[i]["Value4"]);
-            obj.ValueName4 = GameObjList[i]["ValueName4"];
-            obj.Value5 = int.Parse(GameObjList[i]["Value5"]);
-            obj.ValueName5 = GameObjList[i]["ValueName5"];
-            obj.BeforeIcon = GameObjList[i]["BeforeIcon"];
-            obj.Icon = GameObjList[i]["Icon"];
-            obj.Missile = GameObjList[i]["Missile"];
+            obj.ID = int.Parse(CarList[i]["ID"]);
+            obj.code = int.Parse(CarList[i]["code"]);
+            obj.Name = CarList[i]["Name"];
+            obj.Doc = CarList[i]["Doc"];
+            obj.Cost = int.Parse(CarList[i]["Cost"]);
+            obj.Value1 = int.Parse(CarList[i]["Value1"]);
+            obj.ValueName1 = CarList[i]["ValueName1"];
+            obj.Value2 = int.Parse(CarList[i]["Value2"]);
+            obj.ValueName2 = CarList[i]["ValueName2"];
+            obj.Value3 = int.Parse(CarList[i]["Value3"]);
+            obj.ValueName3 = CarList[i]["ValueName3"];
+            obj.Value4 = int.Parse(CarList[i]["Value4"]);
+            obj.ValueName4 = CarList[i]["ValueName4"];
+            obj.Value5 = int.Parse(CarList[i]["Value5"]);
+            obj.ValueName5 = CarList[i]["ValueName5"];
+            obj.BeforeIcon = CarList[i]["BeforeIcon"];
+            obj.Icon = CarList[i]["Icon"];
+            obj.Missile = CarList[i]["Missile"];
             CarData.Add(obj.code,obj);
         }
     }
@@ -275,13 +275,13 @@ public class Data
         }
         PlayerRaing = new Dictionary<string, string>();
         JSONNode playInformation = JSONNode.Parse(msg);
-        JSONNode josnPlayer = playInformation["content"]["playerRank"];
+        JSONNode jsonPlayer = playInformation["content"]["playerRank"];
         
-        Debug.Log("josnPlayer['rank']:"+ (string)josnPlayer["rank"]);
-        Debug.Log("josnPlayer['score']:" + (string)josnPlayer["score"]);
+        Debug.Log("josnPlayer['rank']:"+ (string)jsonPlayer["rank"]);
+        Debug.Log("josnPlayer['score']:" + (string)jsonPlayer["score"]);
         
-        Data.PlayerRaing.Add("rank", josnPlayer["rank"]);
-        Data.PlayerRaing.Add("score", josnPlayer["score"]);
+        Data.PlayerRaing.Add("rank", jsonPlayer["rank"]);
+        Data.PlayerRaing.Add("score", jsonPlayer["score"]);
 
         Debug.Log("RaingListData.Count:" + RaingListData.Count);
         for (int x = 0; x < RaingListData.Count; x++)
@@ -303,11 +303,11 @@ public class Data
     {
         PlayerMsg = new Dictionary<string, string>();
         JSONNode playInformation = JSONNode.Parse(msg);
-        JSONNode josnPlayer = playInformation["user_info"];
-        PlayerMsg.Add("openid",josnPlayer["openid"] );
-        PlayerMsg.Add("nickname", josnPlayer["nickname"]);
-        PlayerMsg.Add("unionid", josnPlayer["unionid"]);
-        PlayerMsg.Add("headimgurl", josnPlayer["headimgurl"]);
+        JSONNode jsonPlayer = playInformation["user_info"];
+        PlayerMsg.Add("openid",jsonPlayer["openid"] );
+        PlayerMsg.Add("nickname", jsonPlayer["nickname"]);
+        PlayerMsg.Add("unionid", jsonPlayer["unionid"]);
+        PlayerMsg.Add("headimgurl", jsonPlayer["headimgurl"]);
 
         Debug.Log("TestWeiXintouxiang|| headimgurl = " + Data.PlayerMsg["headimgurl"]);
         Debug.Log("TestWeiXintouxiang|| unionid = " + Data.PlayerMsg["unionid"]);
@@ -538,7 +538,7 @@ public class SystemTextData
     /// <summary>
     ///  合并体力使用
     /// </summary>
-    public static int MixPower = 20;
+    public static int MaxPower = 20;
     /// <summary>
     /// 关卡消费
     /// </summary>

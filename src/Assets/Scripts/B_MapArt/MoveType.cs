@@ -13,11 +13,11 @@ public class MoveType : MonoBehaviour
     {
 
     }
-    public static IEnumerator MoveByLineOnParent(GameObject obj, GameObject traget, float speed)
+    public static IEnumerator MoveByLineOnParent(GameObject obj, GameObject target, float speed)
     {
-        while (obj.transform.position != traget.transform.position)
+        while (obj.transform.position != target.transform.position)
         {
-            obj.transform.position = Vector3.MoveTowards(obj.transform.position, traget.transform.position, speed * Time.deltaTime);
+            obj.transform.position = Vector3.MoveTowards(obj.transform.position, target.transform.position, speed * Time.deltaTime);
             yield return 0;
         }
     }

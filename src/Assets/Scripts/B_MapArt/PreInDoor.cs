@@ -33,14 +33,14 @@ public class PreInDoor : MonoBehaviour
     {
         if (col.tag == "Missile")
         {
-            Rigidbody2D rigMic = col.GetComponent<Rigidbody2D>();
-            GameObject microMis = col.gameObject;
+            Rigidbody2D rigMissile = col.GetComponent<Rigidbody2D>();
+            GameObject missile = col.gameObject;
             float fRotation = outDoor.GetComponent<PerOutDoor>().GameObjData.Rotation / 10;//---把数据弄出来
             Vector2 rotat = RotationToVector2(fRotation);
             col.transform.position = outDoor.transform.position;
-            microMis.transform.rotation = Quaternion.AngleAxis(fRotation, Vector3.forward);
-            rigMic.velocity = rotat * 3;
-            PreMissile.missileV3bef = rigMic.velocity;
+            missile.transform.rotation = Quaternion.AngleAxis(fRotation, Vector3.forward);
+            rigMissile.velocity = rotat * 3;
+            PreMissile.missileV3bef = rigMissile.velocity;
 
         }
     }
@@ -72,15 +72,15 @@ public class PreInDoor : MonoBehaviour
             if (gameObjects[i].GetComponent<PerOutDoor>().GameObjData.OutDoorNum < gameObjects[i - 1].GetComponent<PerOutDoor>().GameObjData.OutDoorNum)
             {
                 int j = i - 1;
-                GameObject microVlue = gameObjects[i - 1];
+                GameObject key = gameObjects[i - 1];
                 gameObjects[i - 1] = gameObjects[i];
-                for (; microVlue.GetComponent<PerOutDoor>().GameObjData.OutDoorNum < gameObjects[j].GetComponent<PerOutDoor>().GameObjData.OutDoorNum; j--)
+                for (; key.GetComponent<PerOutDoor>().GameObjData.OutDoorNum < gameObjects[j].GetComponent<PerOutDoor>().GameObjData.OutDoorNum; j--)
                 {
-                    Debug.Log(microVlue.GetComponent<PerOutDoor>().GameObjData.OutDoorNum);
+                    Debug.Log(key.GetComponent<PerOutDoor>().GameObjData.OutDoorNum);
                     Debug.Log(gameObjects[j].GetComponent<PerOutDoor>().GameObjData.OutDoorNum);
                     gameObjects[j + 1] = gameObjects[j];
                 }
-                gameObjects[j + 1] = microVlue;
+                gameObjects[j + 1] = key;
             }
         }
         return gameObjects;

@@ -9,7 +9,7 @@ public class ShowStar : MonoBehaviour {
     //找拥有Star标签的物体
     GameObject[] starObj;
     //这是要显示排名的数组
-    GameObject[] gg;
+    GameObject[] numObj;
     // Use this for initialization
     void Start () {
 	   
@@ -26,22 +26,22 @@ public class ShowStar : MonoBehaviour {
     {
         AudioMaid.PlayAudioEX("click");
         starObj = GameObject.FindGameObjectsWithTag("Star");
-        gg = new GameObject[starObj.Length];
+        numObj = new GameObject[starObj.Length];
         //根据一共有多少天星星就 实例化几个预设体
         for (int i = 0; i < starObj.Length; i++)
         {
             GameObject prefab = Num[starObj[i].GetComponent<PreStar>().GameObjData.StarNum - 1];
-            gg[i] =Instantiate(prefab, new Vector3(starObj[i].transform.position.x, starObj[i].transform.position.y, -0.1F), prefab.transform.rotation) as GameObject;
+            numObj[i] =Instantiate(prefab, new Vector3(starObj[i].transform.position.x, starObj[i].transform.position.y, -0.1F), prefab.transform.rotation) as GameObject;
         }
         GetComponent<Button>().enabled = false; //让按钮只按就用了
         StartCoroutine(ShowClose());
         //记数
-        Dictionary<string, string> loginMsg = new Dictionary<string, string>();
-        loginMsg.Add("level", ChooseLevelScene.LevelNumGlobal.ToString());
-        loginMsg.Add("Hello", "1");
-        loginMsg.Add("Hello2", "also 1");
-        loginMsg.Add("Last", "end");
-        StarSDK.SDKLogEvent("I_touch_help", loginMsg);
+        Dictionary<string, string> paramMap = new Dictionary<string, string>();
+        paramMap.Add("level", ChooseLevelScene.LevelNumGlobal.ToString());
+        paramMap.Add("Hello", "1");
+        paramMap.Add("Hello2", "also 1");
+        paramMap.Add("Last", "end");
+        StarSDK.SDKLogEvent("I_touch_help", paramMap);
     }
 
     public void texON()
@@ -54,9 +54,9 @@ public class ShowStar : MonoBehaviour {
     {
         yield return new WaitForSeconds(3);
 
-        for (int i = 0; i < gg.Length; i++)
+        for (int i = 0; i < numObj.Length; i++)
         {
-            Destroy(gg[i]);
+            Destroy(numObj[i]);
         }
         GetComponent<Button>().enabled = true; //让按钮只按就用了
 

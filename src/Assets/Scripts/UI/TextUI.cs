@@ -13,7 +13,7 @@ public class TextUI : MonoBehaviour
 
     // Use this for initialization
     void Start () {
-        StartCoroutine(deco());
+        StartCoroutine(DestroyLater());
 	}
 	
 	// Update is called once per frame
@@ -21,7 +21,7 @@ public class TextUI : MonoBehaviour
 	
 	}
 
-    IEnumerator deco()
+    IEnumerator DestroyLater()
     {
 
         yield return new WaitForSeconds(3);

@@ -20,7 +20,7 @@ public class UIPhsicalPower : MonoBehaviour
         StartCoroutine(PhysicalPower.TimeRunning());
 
         //初始化体力条
-        Slider.GetComponent<Slider>().maxValue = SystemTextData.MixPower;
+        Slider.GetComponent<Slider>().maxValue = SystemTextData.MaxPower;
         Slider.GetComponent<Slider>().value = PhysicalPower.PowerValue;
         PowerText.text = PhysicalPower.PowerValue.ToString();
         Time.text = PhysicalPower.GetPowerTimeOnStr();
@@ -36,13 +36,13 @@ public class UIPhsicalPower : MonoBehaviour
     void OnGUI()
     {
        
-        if (PhysicalPower.PowerValue <= SystemTextData.MixPower)
+        if (PhysicalPower.PowerValue <= SystemTextData.MaxPower)
         {
             Slider.GetComponent<Slider>().value = PhysicalPower.PowerValue;
         }
         else
         {
-            Slider.GetComponent<Slider>().value = SystemTextData.MixPower;
+            Slider.GetComponent<Slider>().value = SystemTextData.MaxPower;
         }
 
         PowerText.text = PhysicalPower.PowerValue.ToString();

@@ -247,13 +247,13 @@ public class GameLevelScr : MonoBehaviour
     /// <param name="levelNum"></param>
     void GetLevelObj(int levelNum)
     {
-        int[,] TestInt = LevelData.ObjdataToArr(Data.LevelDatas[levelNum].Objdata);
+        int[,] arr = LevelData.ObjdataToArr(Data.LevelDatas[levelNum].Objdata);
         GameObj.GoldKeeper();
         for (int y = 0; y < SystemTextData.LevelScrenHeight; y++)
         {
             for (int x = 0; x < SystemTextData.LevelScreenWidth; x++)
             {
-                if (TestInt[y, x] != 0)
+                if (arr[y, x] != 0)
                 {
 
                     GameObj.InsGameObj(x, y, 0);

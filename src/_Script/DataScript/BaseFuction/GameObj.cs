@@ -18,14 +18,14 @@ public class GameObj : MonoBehaviour
     {
         _arrGold.Clear();
         GoldMark = 0;
-        int[,] TestInt = LevelData.ObjdataToArr(Data.LevelDatas[ChooseLevelScene.LevelNumGlobal].Objdata);
+        int[,] arr = LevelData.ObjdataToArr(Data.LevelDatas[ChooseLevelScene.LevelNumGlobal].Objdata);
         for (int y = 0; y < SystemTextData.LevelScrenHeight-1; y++)
         {
             for (int x = 0; x < SystemTextData.LevelScreenWidth-1; x++)
             {
-                if (TestInt[y, x] != 0)
+                if (arr[y, x] != 0)
                 {
-                    if (Data.GameObjDatas[TestInt[y, x]].Type == 6)
+                    if (Data.GameObjDatas[arr[y, x]].Type == 6)
                     {
                         _arrGold.Add(0);
                         
@@ -33,7 +33,7 @@ public class GameObj : MonoBehaviour
                 }
             }
         }
-        int qqq =(int)( 0.5f * 1000);
+        int goldThreshold =(int)( 0.5f * 1000);
         int[] arrGoldMark = GetRandoms(Data.LevelDatas[ChooseLevelScene.LevelNumGlobal].LowerGold, 0, _arrGold.Count);
 
         for (int i = 0; i < (_arrGold.Count); i++)
@@ -45,7 +45,7 @@ public class GameObj : MonoBehaviour
             else
             {
                 int count = UnityEngine.Random.Range(0, 1000);
-                if (count > qqq)
+                if (count > goldThreshold)
                 {
                     _arrGold[i] = 1;
                 }
@@ -86,8 +86,8 @@ public class GameObj : MonoBehaviour
     public static void InsGameObj(int x, int y, float z)
     {
         GameObject obj;
-        int[,] TestInt = LevelData.ObjdataToArr(Data.LevelDatas[ChooseLevelScene.LevelNumGlobal].Objdata);
-        GameObjData go = Data.GameObjDatas[TestInt[y, x]];
+        int[,] arr = LevelData.ObjdataToArr(Data.LevelDatas[ChooseLevelScene.LevelNumGlobal].Objdata);
+        GameObjData go = Data.GameObjDatas[arr[y, x]];
         if (go==null)
         {
             Debug.Log("GameObjData code not find! code : " );

@@ -36,7 +36,7 @@ public class JsonLoader
             Debug.Log("data file " + dataName + " is Null!");
             return null;
         }
-        c = JsonReadLind(r);
+        c = JsonReadLines(r);
         for (int i = 0; i < c.Count; i++)
         {
             re.Add(JsonUtility.FromJson<GameObjData>(c[i]));
@@ -46,7 +46,7 @@ public class JsonLoader
 
     }
 
-    private static List<string> JsonReadLind(StreamReader dataReader)
+    private static List<string> JsonReadLines(StreamReader dataReader)
     {
         List<string> c = new List<string>();
         while (dataReader.EndOfStream == false)

@@ -153,8 +153,8 @@ public class ChooseLevelScene : MonoBehaviour
         LevelNumGlobal = levelNum;
         GameObject readyToLevelUI = UIMaid.ReadyToLevelUI(levelNum);
 
-        int level = StarSceneScr.LevelStarGlobal[levelNum-1];
-        switch (level)
+        int levelStar = StarSceneScr.LevelStarGlobal[levelNum-1];
+        switch (levelStar)
         {
             case 0:
                 readyToLevelUI.GetComponent<ReadyToLevelUI>().Star1.gameObject.SetActive(false);

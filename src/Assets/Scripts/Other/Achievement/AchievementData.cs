@@ -11,7 +11,7 @@ public class AchievementData
     public string Name;
     public int Type;
     public int Count;
-    public string DocumentTarger;
+    public string DocumentTarget;
     public string Document;
     public string Icon;
     public int isIntFristTime;
