@@ -1,4 +1,4 @@
-// Issues 2 and 3: the boot (StarSceneScr.Start through the player's builder), the save reset, stamina, the level grid,
+// The boot (StarSceneScr.Start through the player's builder), the save reset, stamina, the level grid,
 // achievement counts and Data's parsing of the server's and WeChat's messages.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 4: the tourist login, the level map (ChooseLevelScene), stamina, achievements, options, windows and toasts,
+// The tourist login, the level map (ChooseLevelScene), stamina, achievements, options, windows and toasts,
 // sound and the help screen, all from the player's ChooseLevelScene builder and the UI prefabs.
 using System;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The ranking jobs against the stand-in server: WeChat login, the level card's ranking, avatars (served here).
+// The ranking against the stand-in server: WeChat login, the level card's ranking, avatars (served here).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

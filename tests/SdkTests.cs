@@ -1,4 +1,4 @@
-// The SDK jobs (back key, callbacks, ads), the music player, the data helpers, legacy placement and the small behaviours.
+// The SDK (back key, callbacks, ads), the music player, the data helpers, legacy placement and the small behaviours.
 using System.IO;
 using System.Linq;
 using Spine.Unity;
