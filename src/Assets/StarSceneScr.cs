@@ -32,7 +32,7 @@ public class StarSceneScr : MonoBehaviour {
 		GetScore ();        //分数排行初始化
 		GetHelp ();     //设置主道具初始化
 		GetCar ();
-		ChackMuice(); //检查背景音乐有无
+		CheckMusic(); //检查背景音乐有无
 	 
 		Achievement.LoadAchievement ();
 		//通用字段
@@ -49,7 +49,7 @@ public class StarSceneScr : MonoBehaviour {
 	void Update () {}
 
 	//背景音乐检查
-	void ChackMuice(){
+	void CheckMusic(){
 		int musicMark = PlayerPrefs.GetInt("SystemMusicMark",1);
 		if(musicMark == 1){
 			AudioListener.pause=false;

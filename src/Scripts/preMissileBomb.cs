@@ -4,12 +4,12 @@ using System.Collections;
 public class preMissileBomb : MonoBehaviour {
 
 	public GameObject player;
-	private AudioSource _bomingAudioSource;
+	private AudioSource _boomingAudioSource;
 
 	// Use this for initialization
 	void Start () {
-		_bomingAudioSource = GetComponent<AudioSource> ();
-		_bomingAudioSource.Play ();
+		_boomingAudioSource = GetComponent<AudioSource> ();
+		_boomingAudioSource.Play ();
 		Destroy (gameObject,2);
 	}
 	

@@ -13,9 +13,9 @@ public class HelpScrRec : MonoBehaviour,IBeginDragHandler,IEndDragHandler
 	private float _imageHeight = 1000f;
 	public int ImageCount;
 
-	private float _targetPositon;
+	private float _targetPosition;
 	private float _moveSpeed;
-	private bool isDraging;
+	private bool isDragging;
 	GameObject ScrollObj;
 
 	public GameObject ScrollObj2;
@@ -55,9 +55,9 @@ public class HelpScrRec : MonoBehaviour,IBeginDragHandler,IEndDragHandler
 	// Update is called once per frame
 	void Update()
 	{
-		if (!isDraging)
+		if (!isDragging)
 		{
-			_helpScrollRect.horizontalNormalizedPosition = Mathf.Lerp(_helpScrollRect.horizontalNormalizedPosition, _targetPositon, Time.deltaTime * _moveSpeed);
+			_helpScrollRect.horizontalNormalizedPosition = Mathf.Lerp(_helpScrollRect.horizontalNormalizedPosition, _targetPosition, Time.deltaTime * _moveSpeed);
 		}
 	}
 	private void LoadHelp()
@@ -116,7 +116,7 @@ public class HelpScrRec : MonoBehaviour,IBeginDragHandler,IEndDragHandler
 
 	public void OnBeginDrag(PointerEventData eventData)
 	{
-		isDraging = true;
+		isDragging = true;
 	}
 
 	public void OnEndDrag(PointerEventData eventData)
@@ -133,10 +133,10 @@ public class HelpScrRec : MonoBehaviour,IBeginDragHandler,IEndDragHandler
 				index = i;
 				offset = tmpOffset;
 			}
-			_targetPositon = _arrIndexFloats[index];
+			_targetPosition = _arrIndexFloats[index];
 		}
 		TextoText.text = (index + 1) + "/" + ImageCount;
-		isDraging = false;
+		isDragging = false;
 	}
 
 	private int index;
@@ -164,8 +164,8 @@ public class HelpScrRec : MonoBehaviour,IBeginDragHandler,IEndDragHandler
 			if (index > _arrIndexFloats.Length) {
 				index = _arrIndexFloats.Length;
 			}
-			_targetPositon = _arrIndexFloats[index];
-			isDraging = false;
+			_targetPosition = _arrIndexFloats[index];
+			isDragging = false;
 		}
 		//Right and left
 		TextoText.text = (index + 1) + "/" + ImageCount;

@@ -31,7 +31,7 @@ public class OptionUI : MonoBehaviour
 		_bgRectTransform.sizeDelta = new Vector2(166, 300);
 	}
 
-	void ColseOption(){
+	void CloseOption(){
 		_bgRectTransform.sizeDelta = new Vector2(166, Mathf.Lerp(100, _bgRectTransform.sizeDelta.y, Time.deltaTime));
 	}
 
@@ -39,7 +39,7 @@ public class OptionUI : MonoBehaviour
 	{
 		isOpen = !isOpen;
 		if (isOpen == true) {
-			ColseOption ();
+			CloseOption ();
 
 		} else {
 			OpenOption ();
